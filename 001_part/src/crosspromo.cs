@@ -5,7 +5,7 @@ public class crosspromo : MonoBehaviour {
 	public string[] android_urls;
 	public string[] ios_urls;
 	
-	input input_class;
+	my_input input_class;
 	
 	float enter;
 	public float size=9f;
@@ -18,7 +18,7 @@ public class crosspromo : MonoBehaviour {
 	void Start() { 
 		string GameObjectName="game";
 		_game=GameObject.Find(GameObjectName);
-		input_class=GetComponent<input>();
+		input_class=GetComponent<my_input>();
 	}
 
 	public void show_up(int v) {
