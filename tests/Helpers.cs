@@ -24,11 +24,14 @@ public abstract class SceneTest : IDisposable
 
 	public void Dispose() { Console.SetOut(console); }
 
-	/// <summary>Builds the scene and plays through the loading screen to the menu.</summary>
+	/// <summary>
+	/// Builds the scene and plays through the loading screen (6 s) to the menu, which takes taps
+	/// a second later.
+	/// </summary>
 	protected void Menu(bool ios = false)
 	{
 		play = Scene.Build(ios);
-		Scene.Play(6.5f);
+		Scene.Play(7.2f);
 	}
 
 	/// <summary>From the menu: starts a run and closes the tutorial; play begins.</summary>

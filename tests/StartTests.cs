@@ -18,3 +18,46 @@ public class StartTests : SceneTest
 			Assert.True(Shown(button), button);
 	}
 }
+
+public class StartRunTests : SceneTest
+{
+	[Fact]
+	public void LaterLaunchLoadsWhatWasSaved()
+	{
+		PlayerPrefs.SetInt("first", 1);
+		PlayerPrefs.SetInt("oxy", 33);
+		PlayerPrefs.SetInt("hisc", 4321);
+		Menu();
+		Assert.Equal("33", Text("oxy_count"));
+		Assert.Equal("HI SCORE: 4321m", Text("hiscore"));
+	}
+
+	[Fact]
+	public void TapStartsARunWithTheTutorialThenASecondTapPlays()
+	{
+		Menu();
+		Scene.Tap(640, 360);
+		Assert.Equal(1, play.get_status());
+		Assert.True(Shown("tutorial"));
+		Assert.False(Shown("btn_shop"));
+		Scene.Play(0.5f);
+		Assert.Equal(1, play.get_status());
+		Scene.Tap(640, 360);
+		Assert.Equal(2, play.get_status());
+		Assert.False(Shown("tutorial"));
+		Scene.Play(1);
+		Assert.Equal("50.0m", Text("meters"));
+	}
+
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void BothBuildsReachPlay(bool ios)
+	{
+		Menu(ios);
+		Assert.Contains("Store Loaded", Log);
+		StartRun();
+		Scene.Play(1);
+		Assert.Equal(2, play.get_status());
+	}
+}

@@ -63,6 +63,7 @@ public class ad_billing : MonoBehaviour {
 
 		AndroidInAppPurchaseManager.instance.addEventListener ("on_product_purchased", OnProductPurchased);
 		AndroidInAppPurchaseManager.instance.addEventListener ("on_billing_setup_finished",  OnBillingConnected);
+		AndroidInAppPurchaseManager.instance.addEventListener ("on_product_consumed", OnProductConsumed);
 		AndroidInAppPurchaseManager.instance.loadStore("YOUR_GOOGLE_PLAY_PUBLIC_KEY");
 
 	}

@@ -6,6 +6,7 @@ public class ad_vungle : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		VungleAndroid.init("YOUR_VUNGLE_APP_ID");
+		VungleAndroid.onAdEndedEvent += vungle_ad_watched;
 	}
 	
 	// Update is called once per frame

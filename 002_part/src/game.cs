@@ -636,7 +636,7 @@ public class game : UnityEngine.MonoBehaviour
 	
 	public virtual void reset_game()
 	{
-		this.BroadcastMessage("load_leaderboard");
+		this.BroadcastMessage("LoadGlobalLeaderBoard");
 		((UnityEngine.Component) UnityEngine.Camera.main.transform.FindChild("btn_pause")).gameObject.SetActive(false);
 		book_escape = false;
 		((UnityEngine.Component) glass).gameObject.SetActive(false);
@@ -1179,6 +1179,7 @@ public class game : UnityEngine.MonoBehaviour
 	
 	public virtual void video_credit_reward(int am)
 	{
+		add_oxygen(am);
 	}
 	
 	public virtual void interstitial_shown()

@@ -32,6 +32,6 @@ public class reply_button_click : MonoBehaviour
 
 	public virtual void tap_click (int fn)
 	{
-		_game.SendMessage ("tap_click", fn);
+		_game.SendMessage ("button_click", new int[] {fn, 0});
 	}
 }
