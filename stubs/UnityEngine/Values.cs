@@ -73,8 +73,11 @@ namespace UnityEngine
 
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
-			a = a.Normal();
-			b = b.Normal();
+			return Product(a.Normal(), b.Normal());
+		}
+
+		static Quaternion Product(Quaternion a, Quaternion b)
+		{
 			return new Quaternion(
 				a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
 				a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,
@@ -84,7 +87,8 @@ namespace UnityEngine
 
 		public static Vector3 operator *(Quaternion q, Vector3 v)
 		{
-			Quaternion r = q * new Quaternion(v.x, v.y, v.z, 0) * Inverse(q);
+			q = q.Normal();
+			Quaternion r = Product(Product(q, new Quaternion(v.x, v.y, v.z, 0)), Inverse(q));
 			return new Vector3(r.x, r.y, r.z);
 		}
 	}
