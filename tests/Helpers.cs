@@ -41,6 +41,19 @@ public abstract class SceneTest : IDisposable
 		Scene.Tap(640, 360);
 	}
 
+	/// <summary>From the menu: a run that an asteroid ends once the entry is over.</summary>
+	protected void Crash(float meters = 0)
+	{
+		StartRun();
+		Scene.Play(2.1f);
+		if (meters > 0) Set(play, "meters", meters);
+		asteroid a = GameObject.Find("asteroids").transform.GetChild(3).GetComponent<asteroid>();
+		a.pos = new Vector3(0, 0, 0.014f);
+		Set(a, "ast_id", 1);
+		Scene.Play(0.1f);
+		Assert.Equal(3, play.get_status());
+	}
+
 	protected static T Get<T>(object o, string field)
 	{
 		return (T)o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
