@@ -77,10 +77,11 @@ public static class Scene
 		Button("btn_shop", c, 0, 1.3f, 7, 0);
 		Button("btn_restore_shop", c, 0, -0.4f, 14, 0);
 
+		// The game's AudioSource is its music, which plays from the start.
 		GameObject g = new GameObject("game");
 		game play = g.AddComponent<game>();
 		g.AddComponent<my_input>();
-		g.AddComponent<AudioSource>();
+		g.AddComponent<AudioSource>().Play();
 		g.AddComponent<ad_banner>();
 		if (ios) g.AddComponent<ios_billing>();
 		else g.AddComponent<ad_billing>();
