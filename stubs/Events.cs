@@ -5,7 +5,6 @@ using UnityEngine;
 
 public class CEvent
 {
-	public string name;
 	public object data;
 	public EventDispatcher dispatcher;
 }
@@ -22,7 +21,7 @@ public class EventDispatcher
 	/// <summary>Calls each listener of that name; a listener may remove itself while called.</summary>
 	public void dispatch(string name, object data = null)
 	{
-		CEvent e = new CEvent { name = name, data = data, dispatcher = this };
+		CEvent e = new CEvent { data = data, dispatcher = this };
 		foreach (KeyValuePair<string, Delegate> l in listeners.ToArray())
 		{
 			if (l.Key != name || !listeners.Contains(l)) continue;

@@ -24,7 +24,6 @@ public class GooglePlayerTemplate
 
 public class GooglePlayResult
 {
-	public bool isSuccess;
 }
 
 public class GPLeaderBoard
@@ -63,7 +62,7 @@ public class GooglePlayManager : Singleton<GooglePlayManager>
 		Engine.Later(() =>
 		{
 			loaded = true;
-			dispatch("score_request_received", new GooglePlayResult { isSuccess = true });
+			dispatch("score_request_received", new GooglePlayResult());
 		});
 	}
 

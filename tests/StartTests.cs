@@ -8,6 +8,7 @@ public class StartTests : SceneTest
 	{
 		play = Scene.Build(false);
 		Scene.Play(3);
+		Assert.Equal(0.5f, GameObject.Find("loading").renderer.material.color.a, 2);
 		Assert.False(Shown("btn_shop"));
 		Scene.Play(3.5f);
 		Assert.Contains("Store Loaded", Log);

@@ -1,7 +1,6 @@
 // Stand-in for Unity's engine: objects, components, transforms and messages.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
