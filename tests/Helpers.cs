@@ -47,11 +47,18 @@ public abstract class SceneTest : IDisposable
 		StartRun();
 		Scene.Play(2.1f);
 		if (meters > 0) Set(play, "meters", meters);
-		asteroid a = GameObject.Find("asteroids").transform.GetChild(3).GetComponent<asteroid>();
-		a.pos = new Vector3(0, 0, 0.014f);
-		Set(a, "ast_id", 1);
+		Incoming(3, 1);
 		Scene.Play(0.1f);
 		Assert.Equal(3, play.get_status());
+	}
+
+	/// <summary>Puts the asteroid with that index on the ship, just before it arrives.</summary>
+	protected static asteroid Incoming(int index, int kind)
+	{
+		asteroid a = GameObject.Find("asteroids").transform.GetChild(index).GetComponent<asteroid>();
+		a.pos = new Vector3(0, 0, 0.014f);
+		Set(a, "ast_id", kind);
+		return a;
 	}
 
 	protected static T Get<T>(object o, string field)

@@ -6,15 +6,6 @@ public class RunTests : SceneTest
 	/// <summary>Keeps chance's asteroids out of a test that doesn't want them.</summary>
 	static void NoAsteroids() { GameObject.Find("asteroids").SetActive(false); }
 
-	/// <summary>Puts the asteroid with that index on the ship, just before it arrives.</summary>
-	static asteroid Incoming(int index, int kind)
-	{
-		asteroid a = GameObject.Find("asteroids").transform.GetChild(index).GetComponent<asteroid>();
-		a.pos = new Vector3(0, 0, 0.014f);
-		Set(a, "ast_id", kind);
-		return a;
-	}
-
 	[Fact]
 	public void DistanceRisesAndOxygenDrainsThenRefillsFromTheStack()
 	{
