@@ -70,7 +70,7 @@ public static class Scene
 		GameObject table = Make("hiscore_table", c, 0, 0);
 		table.AddComponent<hiscoretable>().score_prefab = row.transform;
 		Button("btn_facebook", c, 0, 3, 0, 0);
-		Button("btn_leaderboard", c, 0, 1.3f, 1, 0);
+		Pad("btn_leaderboard", c, 0, 1.3f).AddComponent<tap_button>().function_id = 1;
 		Button("btn_achievements", c, 0, -0.4f, 2, 0);
 		Button("btn_pause", c, 0, -2.1f, 6, 2);
 		Button("btn_more_games", c, 0, 3, 4, 0);
@@ -165,7 +165,10 @@ public static class Scene
 		return true;
 	}
 
-	/// <summary>The visible texts as "name: text", then the buttons that can be tapped.</summary>
+	/// <summary>
+	/// The visible texts as "name: text", the ship's world position while it is active, then the
+	/// buttons that can be tapped.
+	/// </summary>
 	public static string Look()
 	{
 		string texts = "", buttons = "";
@@ -175,10 +178,16 @@ public static class Scene
 			TextMesh text = g.GetComponent<TextMesh>();
 			if (text != null && text.color.a > 0) texts += g.name + ": " + text.text + "\n";
 			floating_button button = g.GetComponent<floating_button>();
-			if (button != null && !button.locked) buttons += " " + g.name;
+			tap_button tapper = g.GetComponent<tap_button>();
+			if ((button != null && !button.locked) || (tapper != null && !tapper.locked)) buttons += " " + g.name;
 		}
+		GameObject player = GameObject.Find("player");
+		if (player != null)
+			texts += "player: " + Decimal(player.transform.position.x) + " " + Decimal(player.transform.position.y) + "\n";
 		return texts + "buttons:" + buttons;
 	}
+
+	static string Decimal(float f) { return f.ToString("0.0", CultureInfo.InvariantCulture); }
 
 	static GameObject Prefab(string name)
 	{
@@ -207,16 +216,22 @@ public static class Scene
 	/// <summary>A button that sends [function, sub] to its parent, and resets itself.</summary>
 	static floating_button Button(string name, Transform parent, float x, float y, int function, int sub)
 	{
+		floating_button b = Pad(name, parent, x, y).AddComponent<floating_button>();
+		b.function_id = function;
+		b.sub_id = sub;
+		b.autoreset = true;
+		return b;
+	}
+
+	/// <summary>What a button is drawn on: its input, its renderer and its "tap" ripple.</summary>
+	static GameObject Pad(string name, Transform parent, float x, float y)
+	{
 		GameObject g = Make(name, parent, x, y);
 		g.transform.localScale = new Vector3(1.5f, 1.5f, 1);
 		Draw(g);
 		g.AddComponent<my_input>();
-		floating_button b = g.AddComponent<floating_button>();
-		b.function_id = function;
-		b.sub_id = sub;
-		b.autoreset = true;
 		Draw(Make("tap", g.transform, 0, 0));
-		return b;
+		return g;
 	}
 
 	/// <summary>Reads a number as typed, with a point for decimals.</summary>

@@ -31,20 +31,20 @@ public class HudTests : SceneTest
 	public void ButtonHitsInsideItsBoxOncePerPress()
 	{
 		Menu();
-		Vector3 c = Find("btn_leaderboard").position;
+		Vector3 c = Find("btn_achievements").position;
 		TapWorld(c.x + 0.75f, c.y);
-		Assert.Equal(0, Count("[Play Games] leaderboard"));
+		Assert.Equal(0, Count("[Play Games] achievements"));
 		Scene.Play(0.3f);
 		Vector3 p = Camera.main.WorldToScreenPoint(new Vector3(c.x + 0.65f, c.y - 0.65f, 0));
 		Input.PointerDown(p.x, p.y);
 		Scene.Play(1);
 		Input.PointerUp();
 		Scene.Play(Scene.FrameTime);
-		Assert.Equal(1, Count("[Play Games] leaderboard"));
-		Transform ripple = Find("btn_leaderboard").FindChild("tap");
+		Assert.Equal(1, Count("[Play Games] achievements"));
+		Transform ripple = Find("btn_achievements").FindChild("tap");
 		Assert.Equal(0, ripple.localScale.x);
 		Scene.Play(0.3f);
-		Scene.Tap("btn_leaderboard");
+		Scene.Tap("btn_achievements");
 		Assert.InRange(ripple.localScale.x, 6.5f, 7);
 		Scene.Play(0.25f);
 		Assert.InRange(ripple.localScale.x, 3, 3.6f);
@@ -56,42 +56,38 @@ public class HudTests : SceneTest
 	public void LockedSelectedOrFrozenButtonIgnoresTaps()
 	{
 		Menu();
-		floating_button b = Find("btn_leaderboard").GetComponent<floating_button>();
+		floating_button b = Find("btn_achievements").GetComponent<floating_button>();
 		b.locked = true;
-		Scene.Tap("btn_leaderboard");
+		Scene.Tap("btn_achievements");
 		Assert.Equal(new Color(0.5f, 0.5f, 0.5f, 0.5f), b.renderer.material.color);
 		b.locked = false;
 		b.autoreset = false;
 		Scene.Play(0.3f);
-		Scene.Tap("btn_leaderboard");
+		Scene.Tap("btn_achievements");
 		Scene.Play(0.3f);
-		Scene.Tap("btn_leaderboard");
-		Assert.Equal(1, Count("[Play Games] leaderboard"));
+		Scene.Tap("btn_achievements");
+		Assert.Equal(1, Count("[Play Games] achievements"));
 		b.reset();
 		Scene.Play(0.3f);
 		Time.timeScale = 0;
-		Scene.Tap("btn_leaderboard");
-		Assert.Equal(1, Count("[Play Games] leaderboard"));
+		Scene.Tap("btn_achievements");
+		Assert.Equal(1, Count("[Play Games] achievements"));
 		Time.timeScale = 1;
 		Scene.Play(0.3f);
-		Scene.Tap("btn_leaderboard");
-		Assert.Equal(2, Count("[Play Games] leaderboard"));
+		Scene.Tap("btn_achievements");
+		Assert.Equal(2, Count("[Play Games] achievements"));
 	}
 
 	[Fact]
-	public void TapButtonIsForwardedAsAButtonClick()
+	public void TapButtonHitsWithinTwoThirdsOfItsScaleAndIsForwardedAsAButtonClick()
 	{
 		Menu();
-		GameObject g = new GameObject("tap_leaderboard");
-		g.transform.parent = Camera.main.transform;
-		g.transform.localPosition = new Vector3(0, -4, 0);
-		g.AddComponent<Renderer>();
-		g.AddComponent<my_input>();
-		g.AddComponent<tap_button>().function_id = 1;
-		new GameObject("tap").transform.parent = g.transform;
-		Scene.Play(0.1f);
-		Scene.Tap("tap_leaderboard");
-		Assert.Contains("[Play Games] leaderboard", Log);
+		Vector3 c = Find("btn_leaderboard").position;
+		TapWorld(c.x + 1.05f, c.y);
+		Assert.Equal(0, Count("[Play Games] leaderboard"));
+		Scene.Play(0.3f);
+		TapWorld(c.x + 0.95f, c.y - 0.95f);
+		Assert.Equal(1, Count("[Play Games] leaderboard"));
 	}
 
 	[Fact]
