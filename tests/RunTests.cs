@@ -40,6 +40,13 @@ public class RunTests : SceneTest
 		Assert.Equal(2, play.get_wave_type());
 		Assert.Equal("INCOMING WAVE", Text("wave"));
 		Assert.Equal(1, GameObject.Find("belts").transform.childCount);
+		belt b = GameObject.Find("belts").transform.GetChild(0).GetComponent<belt>();
+		float x = b.transform.position.x;
+		b.spawn(2, 2);
+		Scene.Play(1.9f);
+		Assert.Equal(x, b.transform.position.x);
+		Scene.Play(1.1f);
+		Assert.InRange(x - b.transform.position.x, 1.9f, 2.3f);
 		Scene.Play(5);
 		Assert.InRange(play.get_wave_speed(), 1.45f, 1.55f);
 		Assert.InRange(play.get_wave_strength(), 0.45f, 0.55f);

@@ -143,7 +143,7 @@ public class ad_play : MonoBehaviour {
 		}
 		
 		if(!GooglePlayManager.IsDestroyed) {
-			GooglePlayManager.instance.removeEventListener("score_submited", OnScoreSubmited);
+			GooglePlayManager.instance.removeEventListener("score_request_received", OnScoreListLoaded);
 		}
 		
 		

@@ -55,7 +55,7 @@ public class scoreitem : MonoBehaviour {
 		b/=9;
 		if (b<0) b=0;
 		if (b>1) b=1;		
-		transform.localScale = new Vector3(.125f+(1-b),.125f+(1-b),1);
+		transform.localScale = new Vector3(transform.localScale.x*(.125f+(1-b)),transform.localScale.y*(.125f+(1-b)),1);
 		
 		if (transform.position.y < nearwall){
 			// Below -4, opacity fades from 1 to 0 at y = -5.

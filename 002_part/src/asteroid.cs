@@ -218,6 +218,10 @@ public class asteroid : MonoBehaviour
 	}
 	public virtual void  Update()
 	{
+		if (this._game == null)
+		{
+			return;
+		}
 		if (this._game.get_status() == 2)
 		{
 			if (this.pause <= 0)

@@ -66,18 +66,22 @@ public class belt : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// Only accepts the new delay when spd is zero or negative. Otherwise the call does nothing.
+	/// Sets the new delay, and the new speed when it is positive; otherwise the speed stays.
 	/// </summary>
 	public virtual void  spawn(float wt, float sp)
 	{
-		if (this.spd > 0)
+		if (sp > 0)
 		{
-			return;
+			this.spd = sp;
 		}
 		this.wait = wt;
 	}
 	public virtual void  Update()
 	{
+		if (this._game == null)
+		{
+			return;
+		}
 		// Freezes entirely in statuses 1, 3 and 4, including the start delay.
 		if (this._game.get_status() == 1 || this._game.get_status() == 3 || this._game.get_status() == 4)
 		{

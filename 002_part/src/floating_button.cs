@@ -145,9 +145,12 @@ public class floating_button : MonoBehaviour
 							this.selected = true;
 							this.fn[0] = this.function_id;
 							this.fn[1] = this.sub_id;
-							// The parent receives the pair [function_id, sub_id] through
+							// The parent, if any, receives the pair [function_id, sub_id] through
 							// button_click.
-							this.transform.parent.gameObject.SendMessage("button_click", this.fn);
+							if (this.transform.parent != null)
+							{
+								this.transform.parent.gameObject.SendMessage("button_click", this.fn);
+							}
 							if (this.autoreset)
 							{
 								this.reset();

@@ -109,9 +109,11 @@ public class tap_button : MonoBehaviour
 					
 										if (Mathf.Abs (wp.x) < pos1.x && Mathf.Abs (wp.y) < pos1.y) {
 												selected = true;
-												// Requires a parent, since the press is sent to it;
+												// The press goes to the parent, if any;
 												// selected then blocks further presses until reset.
-												transform.parent.gameObject.SendMessage ("tap_click", function_id);
+												if (transform.parent != null) {
+														transform.parent.gameObject.SendMessage ("tap_click", function_id);
+												}
 												reset ();
 												// reset sets a short cooldown, which is then
 												// replaced by 0.25 s.
