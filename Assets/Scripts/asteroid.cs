@@ -49,8 +49,8 @@ public class asteroid : MonoBehaviour
 		this.pos.y = (-1f + Random.value * 2f) * 2.5f;
 		// The wave type selects the sprite range. Types not listed here leave ast_id at 0, though
 		// the satellite roll below can still set it.
-		int num2 = this._game.get_wave_type();
-		if (num2 == 0)
+		int wave_type = this._game.get_wave_type();
+		if (wave_type == 0)
 		{
 			this.ast_id = 1;
 			if (this.ast_id == this.ast_oxy)
@@ -60,19 +60,19 @@ public class asteroid : MonoBehaviour
 		}
 		else
 		{
-			if (num2 == 1)
+			if (wave_type == 1)
 			{
 				this.ast_id = 5;
 			}
 			else
 			{
-				if (num2 == 2)
+				if (wave_type == 2)
 				{
 					this.ast_id = 6;
 				}
 				else
 				{
-					if (num2 == 3)
+					if (wave_type == 3)
 					{
 						this.ast_id = 1 + Mathf.FloorToInt(Random.value * 3f);
 						if (Random.value > 0.5f)
@@ -86,7 +86,7 @@ public class asteroid : MonoBehaviour
 					}
 					else
 					{
-						if (num2 == 4)
+						if (wave_type == 4)
 						{
 							this.ast_id = 1 + Mathf.FloorToInt(Random.value * 5f);
 							if (this.ast_id == this.ast_oxy)
@@ -96,7 +96,7 @@ public class asteroid : MonoBehaviour
 						}
 						else
 						{
-							if (num2 == 5)
+							if (wave_type == 5)
 							{
 								this.ast_id = 1 + Mathf.FloorToInt(Random.value * 6f);
 								if (this.ast_id == this.ast_oxy)
@@ -106,7 +106,7 @@ public class asteroid : MonoBehaviour
 							}
 							else
 							{
-								if (num2 == 6)
+								if (wave_type == 6)
 								{
 									this.ast_id = 1 + Mathf.FloorToInt(Random.value * 3f);
 									if (this.ast_id == this.ast_oxy)
@@ -122,26 +122,26 @@ public class asteroid : MonoBehaviour
 		}
 		// An oxygen pickup falls on every 128th id while the oxygen count is under 100, and on
 		// every 256th after that.
-		bool flag = false;
+		bool oxygen_drop = false;
 		if (this._game.get_oxy_count() < 100)
 		{
 			if ((this.id & 127) == 0)
 			{
-				flag = true;
+				oxygen_drop = true;
 			}
 		}
 		else
 		{
 			if ((this.id & 255) == 0)
 			{
-				flag = true;
+				oxygen_drop = true;
 			}
 		}
 		// Oxygen only replaces the rock in status 2. It is placed within 0.77 of the centre so it
 		// stays reachable.
 		if (this._game.get_status() == 2)
 		{
-			if (flag)
+			if (oxygen_drop)
 			{
 				this.ast_id = this.ast_oxy;
 				this.pos.x = (-1f + Random.value * 2f) * 0.77f;
@@ -191,10 +191,10 @@ public class asteroid : MonoBehaviour
 	{
 		if (this._game == null)
 		{
-			GameObject gameObject = GameObject.Find("game");
-			if (gameObject != null)
+			GameObject g = GameObject.Find("game");
+			if (g != null)
 			{
-				this._game = (game)gameObject.GetComponent(typeof(game));
+				this._game = (game)g.GetComponent(typeof(game));
 			}
 		}
 	}
@@ -226,16 +226,16 @@ public class asteroid : MonoBehaviour
 		{
 			if (this.pause <= 0)
 			{
-				float num = this._game.get_matrix_time();
+				float matrix_time = this._game.get_matrix_time();
 				// Depth falls toward the player. On passing 0.01, 1.5 is added rather than set, so
 				// the overshoot carries into the next pass.
-				this.pos.z = this.pos.z - Time.deltaTime * this.zspeed * this._game.get_wave_speed() * num;
+				this.pos.z = this.pos.z - Time.deltaTime * this.zspeed * this._game.get_wave_speed() * matrix_time;
 				if (this.pos.z <= 0.01f)
 				{
 					this.pos.z = this.pos.z + 1.5f;
 					this.respawn();
 				}
-				this.angle += Time.deltaTime / 15f * this.sangle * num;
+				this.angle += Time.deltaTime / 15f * this.sangle * matrix_time;
 			}
 			else
 			{
@@ -243,17 +243,17 @@ public class asteroid : MonoBehaviour
 			}
 		}
 		// Depth is clamped to 1.5 for drawing. Anything at or beyond 1.5 is hidden below.
-		float num2 = this.pos.z;
-		if (num2 > 1.5f)
+		float depth = this.pos.z;
+		if (depth > 1.5f)
 		{
-			num2 = 1.5f;
+			depth = 1.5f;
 		}
 		if (this.ast_id != 0)
 		{
 			this.transform.localRotation = Quaternion.EulerAngles(0f, 0f, this.angle);
 			// Collision is only tested in the last sliver of depth, and only on x and y, because z
 			// is zeroed.
-			if (num2 < 0.015f)
+			if (depth < 0.015f)
 			{
 				if (this._game.get_status() == 2)
 				{
@@ -276,7 +276,7 @@ public class asteroid : MonoBehaviour
 						{
 							if (this.ast_id == this.ast_oxy)
 							{
-								this._game.add_oxygen((float)1);
+								this._game.add_oxygen(1);
 								this.ast_id = 0;
 							}
 							else
@@ -291,39 +291,26 @@ public class asteroid : MonoBehaviour
 			}
 			// The atlas is 4 columns by 2 rows, with ids 1 to 8. For example, id 6 gives column 1,
 			// row 1, offset (0.25, 0). Id 1 gives offset (0, 0.5).
-			float num3 = (float)(this.ast_id - 1) % 4f;
-			float num4 = Mathf.FloorToInt((float)(this.ast_id - 1) / 4f);
-			float x = num3 * 0.25f;
-			float num5 = 0.5f * num4 + 0.5f;
+			float column = (this.ast_id - 1) % 4f;
+			float row = Mathf.FloorToInt((this.ast_id - 1) / 4f);
+			float x = column * 0.25f;
+			float y = 0.5f * row + 0.5f;
 			this.renderer.material.mainTextureScale = new Vector2(0.25f, 0.5f);
-			this.renderer.material.mainTextureOffset = new Vector2(x, 1f - num5);
-			Vector3 vector3;
-			vector3 = default(Vector3);
-			vector3.x = vector3.y = 0f;
+			this.renderer.material.mainTextureOffset = new Vector2(x, 1f - y);
 			// Perspective divides by depth. At depth 0.5 with factor 1, scale is 0.16 and the x
 			// and y offsets are doubled.
-			float num7 = 0.08f * (1f / num2) * ((this.ast_id == this.ast_oxy) ? (float)1 : this.rsz);
+			float scale = 0.08f * (1f / depth) * ((this.ast_id == this.ast_oxy) ? 1 : this.rsz);
 			Vector3 localScale = this.transform.localScale;
-			localScale.y = num7;
+			localScale.y = scale;
+			localScale.x = scale;
 			this.transform.localScale = localScale;
-			float x2 = num7;
-			Vector3 localScale3 = this.transform.localScale;
-			localScale3.x = x2;
-			this.transform.localScale = localScale3;
-			float x3 = (this.pos.x + vector3.x) * 0.1f * (1f / num2);
 			Vector3 localPosition = this.transform.localPosition;
-			localPosition.x = x3;
+			localPosition.x = this.pos.x * 0.1f * (1f / depth);
+			localPosition.y = this.pos.y * 0.1f * (1f / depth);
+			localPosition.z = depth * 1800f;
 			this.transform.localPosition = localPosition;
-			float y = (this.pos.y + vector3.y) * 0.1f * (1f / num2);
-			Vector3 localPosition3 = this.transform.localPosition;
-			localPosition3.y = y;
-			this.transform.localPosition = localPosition3;
-			float z = num2 * 1800f;
-			Vector3 localPosition5 = this.transform.localPosition;
-			localPosition5.z = z;
-			this.transform.localPosition = localPosition5;
 		}
-		if (num2 >= 1.5f || this.ast_id == 0)
+		if (depth >= 1.5f || this.ast_id == 0)
 		{
 			this.renderer.enabled = false;
 		}
@@ -331,8 +318,5 @@ public class asteroid : MonoBehaviour
 		{
 			this.renderer.enabled = true;
 		}
-	}
-	public virtual void  Main()
-	{
 	}
 }

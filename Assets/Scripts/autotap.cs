@@ -26,7 +26,4 @@ public class autotap : MonoBehaviour
 			this.timer = 1f;
 		}
 	}
-	public virtual void  Main()
-	{
-	}
 }

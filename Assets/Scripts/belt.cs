@@ -23,15 +23,14 @@ public class belt : MonoBehaviour
 	/// </summary>
 	public virtual void  Start()
 	{
-		string name = "game";
-		GameObject gameObject = GameObject.Find(name);
-		if (gameObject == null)
+		GameObject g = GameObject.Find("game");
+		if (g == null)
 		{
 			UnityEngine.Object.DestroyObject(this);
 		}
 		else
 		{
-			this._game = (game)gameObject.GetComponent(typeof(game));
+			this._game = (game)g.GetComponent(typeof(game));
 			if (this._game == null)
 			{
 				UnityEngine.Object.DestroyObject(this);
@@ -42,26 +41,17 @@ public class belt : MonoBehaviour
 				this.belt_far = this.transform.FindChild("far");
 				// Starts off to the right at x 15, with a random y within plus or minus 1 and
 				// depth 890. Both layers start aligned.
-				int num = 15;
 				Vector3 localPosition = this.transform.localPosition;
-				localPosition.x = num;
+				localPosition.x = 15;
+				localPosition.y = (-1f + 2f * Random.value) * 1f;
+				localPosition.z = 890;
 				this.transform.localPosition = localPosition;
-				float y = (-1f + 2f * Random.value) * 1f;
-				Vector3 localPosition3 = this.transform.localPosition;
-				localPosition3.y = y;
-				this.transform.localPosition = localPosition3;
-				int z = 890;
-				Vector3 localPosition5 = this.transform.localPosition;
-				localPosition5.z = z;
-				this.transform.localPosition = localPosition5;
-				int x = 0;
-				Vector3 localPosition7 = this.belt_near.transform.localPosition;
-				localPosition7.x = x;
-				this.belt_near.transform.localPosition = localPosition7;
-				int x2 = 0;
-				Vector3 localPosition9 = this.belt_far.transform.localPosition;
-				localPosition9.x = x2;
-				this.belt_far.transform.localPosition = localPosition9;
+				localPosition = this.belt_near.transform.localPosition;
+				localPosition.x = 0;
+				this.belt_near.transform.localPosition = localPosition;
+				localPosition = this.belt_far.transform.localPosition;
+				localPosition.x = 0;
+				this.belt_far.transform.localPosition = localPosition;
 			}
 		}
 	}
@@ -95,18 +85,15 @@ public class belt : MonoBehaviour
 		{
 			// The parent slides left while the children creep right at 5% and 2.5% of that rate.
 			// This makes the near and far layers drift at different speeds.
-			float num = this.transform.localPosition.x - 1f * Time.deltaTime * this.spd * this._game.get_matrix_time();
 			Vector3 localPosition = this.transform.localPosition;
-			localPosition.x = num;
+			localPosition.x -= 1f * Time.deltaTime * this.spd * this._game.get_matrix_time();
 			this.transform.localPosition = localPosition;
-			float num2 = this.belt_near.transform.localPosition.x + 0.05f * Time.deltaTime * this.spd * this._game.get_matrix_time();
-			Vector3 localPosition3 = this.belt_near.transform.localPosition;
-			localPosition3.x = num2;
-			this.belt_near.transform.localPosition = localPosition3;
-			float num3 = this.belt_far.transform.localPosition.x + 0.025f * Time.deltaTime * this.spd * this._game.get_matrix_time();
-			Vector3 localPosition5 = this.belt_far.transform.localPosition;
-			localPosition5.x = num3;
-			this.belt_far.transform.localPosition = localPosition5;
+			localPosition = this.belt_near.transform.localPosition;
+			localPosition.x += 0.05f * Time.deltaTime * this.spd * this._game.get_matrix_time();
+			this.belt_near.transform.localPosition = localPosition;
+			localPosition = this.belt_far.transform.localPosition;
+			localPosition.x += 0.025f * Time.deltaTime * this.spd * this._game.get_matrix_time();
+			this.belt_far.transform.localPosition = localPosition;
 			// The belt is destroyed only after the parent and near layer pass x -15 and the far
 			// layer passes x -50 in world space.
 			if (this.transform.position.x <= -15)
@@ -120,8 +107,5 @@ public class belt : MonoBehaviour
 				}
 			}
 		}
-	}
-	public virtual void  Main()
-	{
 	}
 }

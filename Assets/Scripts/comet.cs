@@ -59,7 +59,4 @@ public class comet : MonoBehaviour
 			}
 		}
 	}
-	public virtual void  Main()
-	{
-	}
 }

@@ -38,26 +38,15 @@ public class floating_button : MonoBehaviour
 		this.tap = this.transform.FindChild("tap");
 		if (this.tap)
 		{
-			int num = 0;
 			Vector3 localScale = this.tap.transform.localScale;
-			localScale.y = num;
+			localScale.y = 0;
+			localScale.x = 0;
 			this.tap.transform.localScale = localScale;
-			int num2 = num;
-			Vector3 localScale3 = this.tap.transform.localScale;
-			localScale3.x = num2;
-			this.tap.transform.localScale = localScale3;
-			int num3 = 0;
 			Vector3 localPosition = this.tap.transform.localPosition;
-			localPosition.y = num3;
+			localPosition.y = 0;
+			localPosition.x = 0;
+			localPosition.z = 2;
 			this.tap.transform.localPosition = localPosition;
-			int num4 = num3;
-			Vector3 localPosition3 = this.tap.transform.localPosition;
-			localPosition3.x = num4;
-			this.tap.transform.localPosition = localPosition3;
-			int num5 = 2;
-			Vector3 localPosition5 = this.tap.transform.localPosition;
-			localPosition5.z = num5;
-			this.tap.transform.localPosition = localPosition5;
 		}
 		this.reset();
 		this.fn = new int[2];
@@ -73,8 +62,7 @@ public class floating_button : MonoBehaviour
 		{
 			return;
 		}
-		Vector3 vector;
-		vector = default(Vector3);
+		Vector3 world_pos = default(Vector3);
 		if (this.tap_time > 0)
 		{
 			// tap_time falls 2 per second, so a tap of 1 lasts 0.5 seconds. The ring shrinks from
@@ -86,14 +74,11 @@ public class floating_button : MonoBehaviour
 			}
 			if (this.tap)
 			{
-				float num = 7f * this.tap_time;
+				float size = 7f * this.tap_time;
 				Vector3 localScale = this.tap.transform.localScale;
-				localScale.y = num;
+				localScale.y = size;
+				localScale.x = size;
 				this.tap.transform.localScale = localScale;
-				float x = num;
-				Vector3 localScale3 = this.tap.transform.localScale;
-				localScale3.x = x;
-				this.tap.transform.localScale = localScale3;
 			}
 		}
 		// A locked button is drawn half grey and transparent and ignores clicks. A running tap
@@ -104,7 +89,7 @@ public class floating_button : MonoBehaviour
 		}
 		else
 		{
-			this.renderer.material.color = new Color((float)1, (float)1, (float)1, (float)1);
+			this.renderer.material.color = new Color(1, 1, 1, 1);
 		}
 		if (this.locked)
 		{
@@ -125,22 +110,22 @@ public class floating_button : MonoBehaviour
 				if (!this.pressed)
 				{
 					Vector2 click_pos = this.input.get_click_pos();
-					vector = Camera.main.ScreenToWorldPoint(new Vector3(click_pos.x, click_pos.y, (float)0));
-					vector.x -= this.transform.position.x;
-					vector.y -= this.transform.position.y;
-					Vector2 vector2 = default(Vector2);
+					world_pos = Camera.main.ScreenToWorldPoint(new Vector3(click_pos.x, click_pos.y, 0));
+					world_pos.x -= this.transform.position.x;
+					world_pos.y -= this.transform.position.y;
+					Vector2 half_size = default(Vector2);
 					// The hit box is scale divided by 2.1 on each side, slightly inside the drawn
 					// half-size, and multiplied by the parent's scale.
-					vector2.x = Mathf.Abs(this.transform.localScale.x / 2.1f);
-					vector2.y = Mathf.Abs(this.transform.localScale.y / 2.1f);
+					half_size.x = Mathf.Abs(this.transform.localScale.x / 2.1f);
+					half_size.y = Mathf.Abs(this.transform.localScale.y / 2.1f);
 					if (this.transform.parent != null)
 					{
-						vector2.x *= this.transform.parent.localScale.x;
-						vector2.y *= this.transform.parent.localScale.y;
+						half_size.x *= this.transform.parent.localScale.x;
+						half_size.y *= this.transform.parent.localScale.y;
 					}
-					if (Mathf.Abs(vector.x) < vector2.x)
+					if (Mathf.Abs(world_pos.x) < half_size.x)
 					{
-						if (Mathf.Abs(vector.y) < vector2.y)
+						if (Mathf.Abs(world_pos.y) < half_size.y)
 						{
 							this.selected = true;
 							this.fn[0] = this.function_id;
@@ -180,16 +165,13 @@ public class floating_button : MonoBehaviour
 		this.inactive_time = 0.025f;
 		// The atlas is a 4 by 4 grid. For example, texture_id 5 gives column 1, row 1, offset
 		// (0.25, 0.5).
-		float num = (float)this.texture_id % 4f;
-		float num2 = Mathf.FloorToInt((float)this.texture_id / 4f);
+		float column = this.texture_id % 4f;
+		float row = Mathf.FloorToInt(this.texture_id / 4f);
 		// Flip negates the x scale and shifts the offset one cell right, so the same cell is shown
 		// mirrored.
-		float num3 = (float)((!this.flip) ? 0 : 0.25f) + num * 0.25f;
-		float num4 = 0.25f * num2 + 0.25f;
+		float x = ((!this.flip) ? 0 : 0.25f) + column * 0.25f;
+		float y = 0.25f * row + 0.25f;
 		this.renderer.material.mainTextureScale = new Vector2(((!this.flip) ? 0.25f : -0.25f), 0.25f);
-		this.renderer.material.mainTextureOffset = new Vector2(num3, 1f - num4);
-	}
-	public virtual void  Main()
-	{
+		this.renderer.material.mainTextureOffset = new Vector2(x, 1f - y);
 	}
 }
