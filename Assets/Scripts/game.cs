@@ -330,7 +330,7 @@ public class game : UnityEngine.MonoBehaviour
 		else if (sku == sku_noads)
 		{
 			no_ads = 1;
-			((UnityEngine.Component) shop.transform.FindChild("btn_noads")).gameObject.SetActive(false);
+			shop.transform.FindChild("btn_noads").gameObject.SetActive(false);
 			this.BroadcastMessage("banner_off");
 		}
 	}
@@ -365,7 +365,7 @@ public class game : UnityEngine.MonoBehaviour
 		{
 			no_ads = 1;
 			this.BroadcastMessage("banner_off");
-			((UnityEngine.Component) shop.transform.FindChild("btn_noads")).gameObject.SetActive(false);
+			shop.transform.FindChild("btn_noads").gameObject.SetActive(false);
 			save_game();
 			this.audio.PlayOneShot(oxy_sound);
 		}
@@ -373,11 +373,11 @@ public class game : UnityEngine.MonoBehaviour
 		// re-locked or unlocked after every purchase.
 		if (oxy_count >= 10)
 		{
-			((floating_button) ((UnityEngine.Component) cont.transform.FindChild("btn_contplay")).gameObject.GetComponent(typeof(floating_button))).locked = false;
+			((floating_button) cont.transform.FindChild("btn_contplay").gameObject.GetComponent(typeof(floating_button))).locked = false;
 		}
 		else
 		{
-			((floating_button) ((UnityEngine.Component) cont.transform.FindChild("btn_contplay")).gameObject.GetComponent(typeof(floating_button))).locked = true;
+			((floating_button) cont.transform.FindChild("btn_contplay").gameObject.GetComponent(typeof(floating_button))).locked = true;
 		}
 	}
 	
@@ -459,7 +459,7 @@ public class game : UnityEngine.MonoBehaviour
 	public virtual void add_oxygen(float o)
 	{
 		oxy_count = ((int) (oxy_count + o));
-		((tap_it) ((UnityEngine.Component) oxy_stack).gameObject.GetComponent(typeof(tap_it))).tap_start();
+		((tap_it) oxy_stack.gameObject.GetComponent(typeof(tap_it))).tap_start();
 		save_game();
 		this.audio.PlayOneShot(oxy_sound);
 	}
@@ -505,21 +505,21 @@ public class game : UnityEngine.MonoBehaviour
 		input = (my_input) this.GetComponent(typeof(my_input));
 		shop = this.transform.FindChild("shop");
 		shop_open = false;
-		((UnityEngine.Component) shop).gameObject.SetActive(false);
+		shop.gameObject.SetActive(false);
 		cont = this.transform.FindChild("continue");
 		continue_open = false;
-		((UnityEngine.Component) cont).gameObject.SetActive(false);
+		cont.gameObject.SetActive(false);
 		ast = this.transform.FindChild("asteroids");
 		belts = this.transform.FindChild("belts");
 		glass = this.transform.FindChild("glass");
-		tapstart = (UnityEngine.TextMesh) ((UnityEngine.Component) this.transform.FindChild("tap_start")).gameObject.GetComponent(typeof(UnityEngine.TextMesh));
-		wave = (UnityEngine.TextMesh) ((UnityEngine.Component) UnityEngine.Camera.main.transform.FindChild("wave")).gameObject.GetComponent(typeof(UnityEngine.TextMesh));
-		hiscore = (UnityEngine.TextMesh) ((UnityEngine.Component) UnityEngine.Camera.main.transform.FindChild("hiscore")).gameObject.GetComponent(typeof(UnityEngine.TextMesh));
-		h_meters = (UnityEngine.TextMesh) ((UnityEngine.Component) UnityEngine.Camera.main.transform.FindChild("meters")).gameObject.GetComponent(typeof(UnityEngine.TextMesh));
-		((UnityEngine.Component) UnityEngine.Camera.main.transform.FindChild("btn_restore_shop")).gameObject.SetActive(false);
+		tapstart = (UnityEngine.TextMesh) this.transform.FindChild("tap_start").gameObject.GetComponent(typeof(UnityEngine.TextMesh));
+		wave = (UnityEngine.TextMesh) UnityEngine.Camera.main.transform.FindChild("wave").gameObject.GetComponent(typeof(UnityEngine.TextMesh));
+		hiscore = (UnityEngine.TextMesh) UnityEngine.Camera.main.transform.FindChild("hiscore").gameObject.GetComponent(typeof(UnityEngine.TextMesh));
+		h_meters = (UnityEngine.TextMesh) UnityEngine.Camera.main.transform.FindChild("meters").gameObject.GetComponent(typeof(UnityEngine.TextMesh));
+		UnityEngine.Camera.main.transform.FindChild("btn_restore_shop").gameObject.SetActive(false);
 		free_game = UnityEngine.Camera.main.transform.FindChild("free_game");
-		((UnityEngine.Component) free_game).gameObject.gameObject.SetActive(false);
-		h_count = (UnityEngine.TextMesh) ((UnityEngine.Component) UnityEngine.Camera.main.transform.FindChild("oxy_count")).gameObject.GetComponent(typeof(UnityEngine.TextMesh));
+		free_game.gameObject.SetActive(false);
+		h_count = (UnityEngine.TextMesh) UnityEngine.Camera.main.transform.FindChild("oxy_count").gameObject.GetComponent(typeof(UnityEngine.TextMesh));
 		logo = UnityEngine.Camera.main.transform.FindChild("logo");
 		{
 			int i = 0;
@@ -529,7 +529,7 @@ public class game : UnityEngine.MonoBehaviour
 			{
 				{
 					string n = ("earth" + (i + 1));
-					earth[i] = ((UnityEngine.Component) _earth).transform.FindChild(n);
+					earth[i] = _earth.transform.FindChild(n);
 				}
 			}
 		}
@@ -541,24 +541,24 @@ public class game : UnityEngine.MonoBehaviour
 		player_pos = new UnityEngine.Vector3(0, 0, 0);
 		oxy_stack = UnityEngine.Camera.main.transform.FindChild("oxy_stack");
 		player_flares = new System.Collections.Generic.List<UnityEngine.Transform>(new UnityEngine.Transform[] {null,null,null,null});
-		player_flares[0] = ((UnityEngine.Component) player).transform.FindChild("pf0");
-		player_flares[1] = ((UnityEngine.Component) player).transform.FindChild("pf1");
-		player_flares[2] = ((UnityEngine.Component) player).transform.FindChild("pf2");
-		player_flares[3] = ((UnityEngine.Component) player).transform.FindChild("pf3");
-		((UnityEngine.Component) UnityEngine.Camera.main.transform.FindChild("tutorial")).gameObject.SetActive(false);
+		player_flares[0] = player.transform.FindChild("pf0");
+		player_flares[1] = player.transform.FindChild("pf1");
+		player_flares[2] = player.transform.FindChild("pf2");
+		player_flares[3] = player.transform.FindChild("pf3");
+		UnityEngine.Camera.main.transform.FindChild("tutorial").gameObject.SetActive(false);
 		close_shop();
 		// Screens 1024 or more pixels wide get the large textures.
 		if (UnityEngine.Screen.currentResolution.width >= 1024)
 		{
-			((UnityEngine.Component) space).renderer.material.mainTexture = (UnityEngine.Texture) UnityEngine.Resources.Load("stars_h", typeof(UnityEngine.Texture));
-			((UnityEngine.Component) earth[0]).renderer.material.mainTexture = (UnityEngine.Texture) UnityEngine.Resources.Load("earth_h1", typeof(UnityEngine.Texture));
-			((UnityEngine.Component) earth[1]).renderer.material.mainTexture = (UnityEngine.Texture) UnityEngine.Resources.Load("earth_h2", typeof(UnityEngine.Texture));
+			space.renderer.material.mainTexture = (UnityEngine.Texture) UnityEngine.Resources.Load("stars_h", typeof(UnityEngine.Texture));
+			earth[0].renderer.material.mainTexture = (UnityEngine.Texture) UnityEngine.Resources.Load("earth_h1", typeof(UnityEngine.Texture));
+			earth[1].renderer.material.mainTexture = (UnityEngine.Texture) UnityEngine.Resources.Load("earth_h2", typeof(UnityEngine.Texture));
 		}
 		else
 		{
-			((UnityEngine.Component) space).renderer.material.mainTexture = (UnityEngine.Texture) UnityEngine.Resources.Load("stars_l", typeof(UnityEngine.Texture));
-			((UnityEngine.Component) earth[0]).renderer.material.mainTexture = (UnityEngine.Texture) UnityEngine.Resources.Load("earth_l1", typeof(UnityEngine.Texture));
-			((UnityEngine.Component) earth[1]).renderer.material.mainTexture = (UnityEngine.Texture) UnityEngine.Resources.Load("earth_l2", typeof(UnityEngine.Texture));
+			space.renderer.material.mainTexture = (UnityEngine.Texture) UnityEngine.Resources.Load("stars_l", typeof(UnityEngine.Texture));
+			earth[0].renderer.material.mainTexture = (UnityEngine.Texture) UnityEngine.Resources.Load("earth_l1", typeof(UnityEngine.Texture));
+			earth[1].renderer.material.mainTexture = (UnityEngine.Texture) UnityEngine.Resources.Load("earth_l2", typeof(UnityEngine.Texture));
 		}
 		hiscoretable = UnityEngine.Camera.main.transform.FindChild("hiscore_table");
 		dest_pos = player_pos;
@@ -568,12 +568,12 @@ public class game : UnityEngine.MonoBehaviour
 		earth_offset = (float) 0.9;
 		player.renderer.material.color = new UnityEngine.Color(player.renderer.material.color.r, player.renderer.material.color.g, player.renderer.material.color.b, 0);
 		shuttle.renderer.material.color = new UnityEngine.Color(shuttle.renderer.material.color.r, shuttle.renderer.material.color.g, shuttle.renderer.material.color.b, 0);
-		((UnityEngine.Component) tapstart).gameObject.SetActive(true);
-		((UnityEngine.Component) glass).gameObject.SetActive(false);
+		tapstart.gameObject.SetActive(true);
+		glass.gameObject.SetActive(false);
 		tapstart.color = new UnityEngine.Color(tapstart.color.r, tapstart.color.g, tapstart.color.b, 0);
 		this.wave.color = new UnityEngine.Color(this.wave.color.r, this.wave.color.g, this.wave.color.b, 0);
 		h_meters.color = new UnityEngine.Color(h_meters.color.r, h_meters.color.g, h_meters.color.b, 0);
-		((UnityEngine.Component) h_meters).gameObject.SetActive(false);
+		h_meters.gameObject.SetActive(false);
 		num_asteroids = 480;
 		asteroids = new UnityEngine.Transform[((int) num_asteroids)];
 		{
@@ -582,11 +582,11 @@ public class game : UnityEngine.MonoBehaviour
 			{
 				asteroids[((int) i9)] = (UnityEngine.Transform) UnityEngine.Object.Instantiate(asteroid_prefab, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.EulerAngles(0, 0, 0));
 				asteroids[((int) i9)].parent = ast;
-				((asteroid) ((UnityEngine.Component) asteroids[((int) i9)]).GetComponent(typeof(asteroid))).pos.z = ((asteroid) ((UnityEngine.Component) asteroids[((int) i9)]).GetComponent(typeof(asteroid))).save_zworld = 1 + i9 * (10 / num_asteroids) + 0.05f;
-				((asteroid) ((UnityEngine.Component) asteroids[((int) i9)]).GetComponent(typeof(asteroid))).id = ((int) i9);
+				((asteroid) asteroids[((int) i9)].GetComponent(typeof(asteroid))).pos.z = ((asteroid) asteroids[((int) i9)].GetComponent(typeof(asteroid))).save_zworld = 1 + i9 * (10 / num_asteroids) + 0.05f;
+				((asteroid) asteroids[((int) i9)].GetComponent(typeof(asteroid))).id = ((int) i9);
 			}
 		}
-		((UnityEngine.Component) player).audio.Stop();
+		player.audio.Stop();
 		hiscore.text = System.Convert.ToString(("HI SCORE: " + System.Convert.ToString(hi_score)) + "m");
 		UnityEngine.Vector3 positionOnScreen = new UnityEngine.Vector3(0, 0, 0);
 		UnityEngine.Vector3 w = new UnityEngine.Vector3();
@@ -598,12 +598,12 @@ public class game : UnityEngine.MonoBehaviour
 		this.BroadcastMessage("addProduct", sku_500);
 		this.BroadcastMessage("init_store");
 		reset_game();
-		((UnityEngine.Component) UnityEngine.Camera.main.transform.FindChild("btn_pause")).gameObject.SetActive(false);
+		UnityEngine.Camera.main.transform.FindChild("btn_pause").gameObject.SetActive(false);
 		buttons_off();
 		hud_off();
-		((UnityEngine.Component) hiscoretable).gameObject.BroadcastMessage("pause");
-		((UnityEngine.Component) oxy_stack).gameObject.SetActive(false);
-		((UnityEngine.Component) h_count).gameObject.SetActive(false);
+		hiscoretable.gameObject.BroadcastMessage("pause");
+		oxy_stack.gameObject.SetActive(false);
+		h_count.gameObject.SetActive(false);
 	}
 	
 	public virtual float get_alpha()
@@ -637,35 +637,35 @@ public class game : UnityEngine.MonoBehaviour
 	public virtual void reset_game()
 	{
 		this.BroadcastMessage("LoadGlobalLeaderBoard");
-		((UnityEngine.Component) UnityEngine.Camera.main.transform.FindChild("btn_pause")).gameObject.SetActive(false);
+		UnityEngine.Camera.main.transform.FindChild("btn_pause").gameObject.SetActive(false);
 		book_escape = false;
-		((UnityEngine.Component) glass).gameObject.SetActive(false);
+		glass.gameObject.SetActive(false);
 		if (no_ads == 0)
 		{
 			video_availability();
 		}
-		((UnityEngine.Component) tapstart).gameObject.SetActive(true);
+		tapstart.gameObject.SetActive(true);
 		hiscoretable.transform.localPosition = new UnityEngine.Vector3(hiscoretable.transform.localPosition.x, hiscoretable.transform.localPosition.y, 0);
 		hiscoretable.transform.position = new UnityEngine.Vector3(hiscoretable.transform.position.x, hiscoretable.transform.position.y, 0);
 		hiscoretable.transform.position = new UnityEngine.Vector3(hiscoretable.transform.position.x, 1000, hiscoretable.transform.position.z);
-		((UnityEngine.Component) hiscoretable).gameObject.BroadcastMessage("reset_pos");
+		hiscoretable.gameObject.BroadcastMessage("reset_pos");
 		matrix_time = 0;
 		hiscore_fade = 1;
 		status = 0;
 		purchase_wait = false;
-		((UnityEngine.Component) player).gameObject.SetActive(false);
+		player.gameObject.SetActive(false);
 		station_go = 0;
 		station_wait = 3 + UnityEngine.Random.value * 3;
-		((UnityEngine.Component) ast).gameObject.SetActive(false);
+		ast.gameObject.SetActive(false);
 		{
 			int i = 0;
 			for (i = 0; i < ((int) belts.childCount); i++)
 			{
-				UnityEngine.Object.Destroy(((UnityEngine.Component) belts.GetChild(i)).gameObject);
+				UnityEngine.Object.Destroy(belts.GetChild(i).gameObject);
 			}
 		}
-		((UnityEngine.Component) shuttle).gameObject.SetActive(false);
-		((UnityEngine.Component) station).gameObject.SetActive(true);
+		shuttle.gameObject.SetActive(false);
+		station.gameObject.SetActive(true);
 		// Each menu visit moves to the next of the four station fly-by paths.
 		station_mode++;
 		station_mode %= 4;
@@ -679,15 +679,15 @@ public class game : UnityEngine.MonoBehaviour
 			video_spent = false;
 		}
 		hiscoretable.transform.localPosition = new UnityEngine.Vector3(hiscoretable.transform.localPosition.x, hiscoretable.transform.localPosition.y, -200);
-		((UnityEngine.Component) station).gameObject.SetActive(false);
-		((UnityEngine.Component) station).transform.localPosition = new UnityEngine.Vector3(60, 60, 50);
-		((UnityEngine.Component) shuttle).gameObject.SetActive(true);
-		((UnityEngine.Component) ast).gameObject.SetActive(true);
+		station.gameObject.SetActive(false);
+		station.transform.localPosition = new UnityEngine.Vector3(60, 60, 50);
+		shuttle.gameObject.SetActive(true);
+		ast.gameObject.SetActive(true);
 		tutorial_enter = 0;
 		endtime = 0;
 		dietime = 0;
 		matrix_time = 0;
-		((UnityEngine.Component) player).gameObject.SetActive(true);
+		player.gameObject.SetActive(true);
 		dest_pos.x = 0;
 		dest_pos.y = 0;
 		dest_vel.x = 0;
@@ -705,7 +705,7 @@ public class game : UnityEngine.MonoBehaviour
 				int i1 = 0;
 				for (i1 = 0; i1 < ((int) belts.childCount); i1++)
 				{
-					UnityEngine.Object.Destroy(((UnityEngine.Component) belts.GetChild(i1)).gameObject);
+					UnityEngine.Object.Destroy(belts.GetChild(i1).gameObject);
 				}
 			}
 		}
@@ -726,7 +726,7 @@ public class game : UnityEngine.MonoBehaviour
 		if (first_enter && !cnt)
 		{
 			status = 1;
-			((UnityEngine.Component) UnityEngine.Camera.main.transform.FindChild("tutorial")).gameObject.SetActive(true);
+			UnityEngine.Camera.main.transform.FindChild("tutorial").gameObject.SetActive(true);
 		}
 		else
 		{
@@ -745,25 +745,25 @@ public class game : UnityEngine.MonoBehaviour
 				player_flares[i].transform.localPosition = new UnityEngine.Vector3(player_flares[i].transform.localPosition.x, 0, player_flares[i].transform.localPosition.z);
 			}
 		}
-		((UnityEngine.Component) tapstart).gameObject.SetActive(false);
-		((UnityEngine.Component) hiscore).gameObject.SetActive(false);
+		tapstart.gameObject.SetActive(false);
+		hiscore.gameObject.SetActive(false);
 		if (!cnt)
 		{
 			meters = 0;
 		}
-		((UnityEngine.Component) h_meters).gameObject.SetActive(true);
+		h_meters.gameObject.SetActive(true);
 		if (!cnt)
 		{
 			{
 				float i10 = 0;
 				for (i10 = 0; i10 < num_asteroids; i10++)
 				{
-					((asteroid) ((UnityEngine.Component) asteroids[((int) i10)]).GetComponent(typeof(asteroid))).pos.z = ((asteroid) ((UnityEngine.Component) asteroids[((int) i10)]).GetComponent(typeof(asteroid))).save_zworld = 1 + i10 * (10 / num_asteroids) + 0.05f;
-					((asteroid) ((UnityEngine.Component) asteroids[((int) i10)]).GetComponent(typeof(asteroid))).respawn();
+					((asteroid) asteroids[((int) i10)].GetComponent(typeof(asteroid))).pos.z = ((asteroid) asteroids[((int) i10)].GetComponent(typeof(asteroid))).save_zworld = 1 + i10 * (10 / num_asteroids) + 0.05f;
+					((asteroid) asteroids[((int) i10)].GetComponent(typeof(asteroid))).respawn();
 				}
 			}
 		}
-		((UnityEngine.Component) player).audio.Play();
+		player.audio.Play();
 		h_meters.transform.position = new UnityEngine.Vector3(h_meters.transform.position.x, 3.75f, h_meters.transform.position.z);
 		h_meters.color = new UnityEngine.Color(1, 1, 1, 1);
 		if (!cnt)
@@ -777,24 +777,24 @@ public class game : UnityEngine.MonoBehaviour
 	
 	public virtual UnityEngine.Vector3 get_player_pos()
 	{
-		return ((UnityEngine.Component) player).transform.position;
+		return player.transform.position;
 	}
 	
 	public virtual void kill(bool oxy)
 	{
-		((UnityEngine.Component) UnityEngine.Camera.main.transform.FindChild("btn_pause")).gameObject.SetActive(false);
+		UnityEngine.Camera.main.transform.FindChild("btn_pause").gameObject.SetActive(false);
 		save_game();
 		oxygen_value = 0;
 		status = 3;
-		((UnityEngine.Component) player).audio.Stop();
+		player.audio.Stop();
 		player.renderer.material.color = new UnityEngine.Color(player.renderer.material.color.r, player.renderer.material.color.g, player.renderer.material.color.b, 0);
 		if (!oxy)
 		{
-			((UnityEngine.Component) glass).gameObject.SetActive(true);
+			glass.gameObject.SetActive(true);
 		}
 		dietime = 0;
 		endtime = 0;
-		((UnityEngine.Component) hiscore).gameObject.SetActive(true);
+		hiscore.gameObject.SetActive(true);
 		tapstart.color = new UnityEngine.Color(tapstart.color.r, tapstart.color.g, tapstart.color.b, 0);
 		hiscore.color = new UnityEngine.Color(hiscore.color.r, hiscore.color.g, hiscore.color.b, 0);
 		this.wave.color = new UnityEngine.Color(this.wave.color.r, this.wave.color.g, this.wave.color.b, 0);
@@ -808,7 +808,7 @@ public class game : UnityEngine.MonoBehaviour
 			hi_score = ((int) meters);
 			hiscore.text = System.Convert.ToString(("HI SCORE: " + System.Convert.ToString(hi_score)) + "m");
 			save_game();
-			((UnityEngine.Component) hiscoretable).gameObject.BroadcastMessage("set_player_score", hi_score);
+			hiscoretable.gameObject.BroadcastMessage("set_player_score", hi_score);
 			this.BroadcastMessage("submit_score", hi_score);
 		}
 		ad_time = (float) 0.25;
@@ -839,22 +839,22 @@ public class game : UnityEngine.MonoBehaviour
 		if (!(loading_time <= 0))
 		{
 			loading_time -= UnityEngine.Time.deltaTime;
-			((UnityEngine.Component) this.transform.FindChild("loading")).gameObject.renderer.material.color = new UnityEngine.Color(1, 1, 1, (float) (loading_time / 6));
-			((UnityEngine.Component) logo).gameObject.renderer.material.color = new UnityEngine.Color(1, 1, 1, (float) (1 - loading_time / 6));
+			this.transform.FindChild("loading").gameObject.renderer.material.color = new UnityEngine.Color(1, 1, 1, (float) (loading_time / 6));
+			logo.gameObject.renderer.material.color = new UnityEngine.Color(1, 1, 1, (float) (1 - loading_time / 6));
 			if (!(loading_time > 0))
 			{
 				buttons_on();
 				hud_on();
-				((UnityEngine.Component) hiscoretable).gameObject.BroadcastMessage("unpause");
-				((UnityEngine.Component) oxy_stack).gameObject.SetActive(true);
-				((UnityEngine.Component) h_count).gameObject.SetActive(true);
-				((UnityEngine.Component) h_meters).gameObject.SetActive(false);
-				((UnityEngine.Component) this.transform.FindChild("loading")).gameObject.SetActive(false);
+				hiscoretable.gameObject.BroadcastMessage("unpause");
+				oxy_stack.gameObject.SetActive(true);
+				h_count.gameObject.SetActive(true);
+				h_meters.gameObject.SetActive(false);
+				this.transform.FindChild("loading").gameObject.SetActive(false);
 			}
 			return;
 		}
-		((UnityEngine.Component) free_game).gameObject.renderer.material.color = new UnityEngine.Color(1, 1, 1, 0.5f + UnityEngine.Mathf.Sin(((float) UnityEngine.Time.realtimeSinceStartup) * 4) * 0.5f);
-		((UnityEngine.Component) free_game.GetChild(0)).renderer.material.color = new UnityEngine.Color(1, 1, 1, 0.5f + UnityEngine.Mathf.Sin(((float) UnityEngine.Time.realtimeSinceStartup) * 4) * 0.5f);
+		free_game.gameObject.renderer.material.color = new UnityEngine.Color(1, 1, 1, 0.5f + UnityEngine.Mathf.Sin(((float) UnityEngine.Time.realtimeSinceStartup) * 4) * 0.5f);
+		free_game.GetChild(0).renderer.material.color = new UnityEngine.Color(1, 1, 1, 0.5f + UnityEngine.Mathf.Sin(((float) UnityEngine.Time.realtimeSinceStartup) * 4) * 0.5f);
 		if (!(lock_time <= 0))
 		{
 			lock_time -= UnityEngine.Time.deltaTime;
@@ -893,21 +893,21 @@ public class game : UnityEngine.MonoBehaviour
 			// when matrix_time is 0.5 and is 0 at both ends. Its alpha is half of matrix_time.
 			float s = UnityEngine.Mathf.Sin(matrix_time * 3.14f) * 1;
 			float bs = matrix_time;
-			((UnityEngine.Component) sboom).transform.localScale = new UnityEngine.Vector3(s * 80, s * 80, 1);
+			sboom.transform.localScale = new UnityEngine.Vector3(s * 80, s * 80, 1);
 			float aw = (float) (bs / 2);
 			sboom.renderer.material.color = new UnityEngine.Color(sboom.renderer.material.color.r, sboom.renderer.material.color.g, sboom.renderer.material.color.b, aw);
 			if (!(bs / 2f > 0))
 			{
-				((UnityEngine.Component) sboom).renderer.enabled = false;
+				sboom.renderer.enabled = false;
 			}
 			else
 			{
-				((UnityEngine.Component) sboom).renderer.enabled = true;
+				sboom.renderer.enabled = true;
 			}
 			UnityEngine.Camera.main.transform.localPosition = new UnityEngine.Vector3(pp.x, UnityEngine.Camera.main.transform.localPosition.y, UnityEngine.Camera.main.transform.localPosition.z);
 			UnityEngine.Camera.main.transform.localPosition = new UnityEngine.Vector3(UnityEngine.Camera.main.transform.localPosition.x, pp.y, UnityEngine.Camera.main.transform.localPosition.z);
-			((UnityEngine.Component) ast).transform.localRotation = UnityEngine.Quaternion.Euler(0, 0, wave_angle);
-			((floating_button) ((UnityEngine.Component) cont.transform.FindChild("btn_contfree_video")).gameObject.GetComponent(typeof(floating_button))).locked = false;
+			ast.transform.localRotation = UnityEngine.Quaternion.Euler(0, 0, wave_angle);
+			((floating_button) cont.transform.FindChild("btn_contfree_video").gameObject.GetComponent(typeof(floating_button))).locked = false;
 			h_count.text = System.Convert.ToString(oxy_count);
 			if (status == 0)
 			{
@@ -932,8 +932,8 @@ public class game : UnityEngine.MonoBehaviour
 					buttons_off();
 					hud_off();
 					status = 10;
-					((UnityEngine.Component) hiscoretable).gameObject.BroadcastMessage("reset_pos");
-					((UnityEngine.Component) hiscoretable).gameObject.BroadcastMessage("pause");
+					hiscoretable.gameObject.BroadcastMessage("reset_pos");
+					hiscoretable.gameObject.BroadcastMessage("pause");
 					hiscoretable.transform.localPosition = new UnityEngine.Vector3(hiscoretable.transform.localPosition.x, hiscoretable.transform.localPosition.y, -200);
 					ads_quit_app();
 				}
@@ -948,23 +948,23 @@ public class game : UnityEngine.MonoBehaviour
 						switch (station_mode)
 						{
 						case 0: 
-							((UnityEngine.Component) station).transform.localPosition = new UnityEngine.Vector3(-16 + station_go * 40, -4 + station_go * 16, 50);
-							((UnityEngine.Component) station).transform.localScale = new UnityEngine.Vector3(6 + station_go * 20, 6 + station_go * 12, 1);
+							station.transform.localPosition = new UnityEngine.Vector3(-16 + station_go * 40, -4 + station_go * 16, 50);
+							station.transform.localScale = new UnityEngine.Vector3(6 + station_go * 20, 6 + station_go * 12, 1);
 							break;
 						
 						case 1: 
-							((UnityEngine.Component) station).transform.localPosition = new UnityEngine.Vector3(-4 + station_go * 10, -10 + station_go * 26, 50);
-							((UnityEngine.Component) station).transform.localScale = new UnityEngine.Vector3(8 + station_go * 32, 6 + station_go * 24, 1);
+							station.transform.localPosition = new UnityEngine.Vector3(-4 + station_go * 10, -10 + station_go * 26, 50);
+							station.transform.localScale = new UnityEngine.Vector3(8 + station_go * 32, 6 + station_go * 24, 1);
 							break;
 						
 						case 2: 
-							((UnityEngine.Component) station).transform.localPosition = new UnityEngine.Vector3(-16 + station_go * 40, 4 - station_go * 16, 50);
-							((UnityEngine.Component) station).transform.localScale = new UnityEngine.Vector3(6 + station_go * 20, 6 + station_go * 12, 1);
+							station.transform.localPosition = new UnityEngine.Vector3(-16 + station_go * 40, 4 - station_go * 16, 50);
+							station.transform.localScale = new UnityEngine.Vector3(6 + station_go * 20, 6 + station_go * 12, 1);
 							break;
 						
 						case 3: 
-							((UnityEngine.Component) station).transform.localPosition = new UnityEngine.Vector3(-4 + station_go * 10, 10 - station_go * 26, 50);
-							((UnityEngine.Component) station).transform.localScale = new UnityEngine.Vector3(8 + station_go * 32, 6 + station_go * 24, 1);
+							station.transform.localPosition = new UnityEngine.Vector3(-4 + station_go * 10, 10 - station_go * 26, 50);
+							station.transform.localScale = new UnityEngine.Vector3(8 + station_go * 32, 6 + station_go * 24, 1);
 							break;
 						}
 						// A fly-by takes 64 seconds. The next one follows after a random 15 to 30
@@ -1043,7 +1043,7 @@ public class game : UnityEngine.MonoBehaviour
 						if (!pressed)
 						{
 							status = 2;
-							((UnityEngine.Component) UnityEngine.Camera.main.transform.FindChild("tutorial")).gameObject.SetActive(false);
+							UnityEngine.Camera.main.transform.FindChild("tutorial").gameObject.SetActive(false);
 						}
 					}
 					else
@@ -1074,14 +1074,14 @@ public class game : UnityEngine.MonoBehaviour
 							}
 							float fade = UnityEngine.Mathf.Sin(dietime * 3.14f);
 							glass.renderer.material.color = new UnityEngine.Color(glass.renderer.material.color.r, glass.renderer.material.color.g, glass.renderer.material.color.b, fade);
-							((UnityEngine.Component) glass).transform.rotation = UnityEngine.Quaternion.EulerAngles(0, 0, dietime * 1.57f / 16);
+							glass.transform.rotation = UnityEngine.Quaternion.EulerAngles(0, 0, dietime * 1.57f / 16);
 							dietime += UnityEngine.Time.deltaTime;
 							// Death sequence: one second of glass and blink while dietime runs to
 							// 1, then one second of endtime fade. After that the menu, continue
 							// panel or video appears.
 							if (!(dietime <= 1))
 							{
-								((UnityEngine.Component) free_game).gameObject.gameObject.SetActive(false);
+								free_game.gameObject.SetActive(false);
 								dietime = 1;
 								player.renderer.material.color = new UnityEngine.Color(player.renderer.material.color.r, player.renderer.material.color.g, player.renderer.material.color.b, 0);
 								endtime += UnityEngine.Time.deltaTime;
@@ -1205,47 +1205,47 @@ public class game : UnityEngine.MonoBehaviour
 	public virtual void continue_on()
 	{
 		continue_open = true;
-		((UnityEngine.Component) cont).gameObject.SetActive(true);
+		cont.gameObject.SetActive(true);
 		if (oxy_count >= 10)
 		{
-			((floating_button) ((UnityEngine.Component) cont.transform.FindChild("btn_contplay")).gameObject.GetComponent(typeof(floating_button))).locked = false;
-			((UnityEngine.Component) cont.transform.FindChild("btn_shop100")).gameObject.SetActive(false);
-			((UnityEngine.Component) cont.transform.FindChild("btn_shop200")).gameObject.SetActive(false);
-			((UnityEngine.Component) cont.transform.FindChild("btn_shop500")).gameObject.SetActive(false);
-			((UnityEngine.Component) cont.transform.FindChild("btn_contfree_video")).gameObject.SetActive(false);
+			((floating_button) cont.transform.FindChild("btn_contplay").gameObject.GetComponent(typeof(floating_button))).locked = false;
+			cont.transform.FindChild("btn_shop100").gameObject.SetActive(false);
+			cont.transform.FindChild("btn_shop200").gameObject.SetActive(false);
+			cont.transform.FindChild("btn_shop500").gameObject.SetActive(false);
+			cont.transform.FindChild("btn_contfree_video").gameObject.SetActive(false);
 		}
 		else
 		{
-			((floating_button) ((UnityEngine.Component) cont.transform.FindChild("btn_contplay")).gameObject.GetComponent(typeof(floating_button))).locked = true;
-			((UnityEngine.Component) cont.transform.FindChild("btn_shop100")).gameObject.SetActive(true);
-			((UnityEngine.Component) cont.transform.FindChild("btn_shop200")).gameObject.SetActive(true);
-			((UnityEngine.Component) cont.transform.FindChild("btn_shop500")).gameObject.SetActive(true);
+			((floating_button) cont.transform.FindChild("btn_contplay").gameObject.GetComponent(typeof(floating_button))).locked = true;
+			cont.transform.FindChild("btn_shop100").gameObject.SetActive(true);
+			cont.transform.FindChild("btn_shop200").gameObject.SetActive(true);
+			cont.transform.FindChild("btn_shop500").gameObject.SetActive(true);
 			// The free video continue is offered only when one of the three providers reports a
 			// video and none was used this run.
 			if (video_mask[0] != 0 || video_mask[1] != 0 || video_mask[2] != 0)
 			{
 				if (!video_spent)
 				{
-					((UnityEngine.Component) cont.transform.FindChild("btn_contfree_video")).gameObject.SetActive(true);
+					cont.transform.FindChild("btn_contfree_video").gameObject.SetActive(true);
 				}
 				else
 				{
-					((UnityEngine.Component) cont.transform.FindChild("btn_contfree_video")).gameObject.SetActive(false);
+					cont.transform.FindChild("btn_contfree_video").gameObject.SetActive(false);
 				}
 			}
 			else
 			{
-				((UnityEngine.Component) cont.transform.FindChild("btn_contfree_video")).gameObject.SetActive(false);
+				cont.transform.FindChild("btn_contfree_video").gameObject.SetActive(false);
 			}
 		}
-		((UnityEngine.Component) UnityEngine.Camera.main.transform.FindChild("btn_pause")).gameObject.SetActive(false);
+		UnityEngine.Camera.main.transform.FindChild("btn_pause").gameObject.SetActive(false);
 		buttons_off();
 	}
 	
 	public virtual void continue_off()
 	{
 		continue_open = false;
-		((UnityEngine.Component) cont).gameObject.SetActive(false);
+		cont.gameObject.SetActive(false);
 		buttons_on();
 		hud_on();
 	}
@@ -1253,11 +1253,11 @@ public class game : UnityEngine.MonoBehaviour
 	public virtual void open_shop()
 	{
 		shop_open = true;
-		((UnityEngine.Component) shop).gameObject.SetActive(true);
+		shop.gameObject.SetActive(true);
 		video_availability();
 		if (no_ads != 0)
 		{
-			((UnityEngine.Component) shop.transform.FindChild("btn_noads")).gameObject.SetActive(false);
+			shop.transform.FindChild("btn_noads").gameObject.SetActive(false);
 		}
 		buttons_off();
 		hud_off();
@@ -1266,28 +1266,28 @@ public class game : UnityEngine.MonoBehaviour
 	public virtual void close_shop()
 	{
 		shop_open = false;
-		((UnityEngine.Component) shop).gameObject.SetActive(false);
+		shop.gameObject.SetActive(false);
 		buttons_on();
 		hud_on();
 	}
 	
 	public virtual void buttons_off()
 	{
-		((UnityEngine.Component) UnityEngine.Camera.main.transform.FindChild("btn_facebook")).gameObject.SetActive(false);
-		((UnityEngine.Component) UnityEngine.Camera.main.transform.FindChild("btn_leaderboard")).gameObject.SetActive(false);
-		((UnityEngine.Component) UnityEngine.Camera.main.transform.FindChild("btn_achievements")).gameObject.SetActive(false);
-		((UnityEngine.Component) UnityEngine.Camera.main.transform.FindChild("btn_shop")).gameObject.SetActive(false);
-		((UnityEngine.Component) UnityEngine.Camera.main.transform.FindChild("btn_restore_shop")).gameObject.SetActive(false);
-		((UnityEngine.Component) UnityEngine.Camera.main.transform.FindChild("btn_more_games")).gameObject.SetActive(false);
+		UnityEngine.Camera.main.transform.FindChild("btn_facebook").gameObject.SetActive(false);
+		UnityEngine.Camera.main.transform.FindChild("btn_leaderboard").gameObject.SetActive(false);
+		UnityEngine.Camera.main.transform.FindChild("btn_achievements").gameObject.SetActive(false);
+		UnityEngine.Camera.main.transform.FindChild("btn_shop").gameObject.SetActive(false);
+		UnityEngine.Camera.main.transform.FindChild("btn_restore_shop").gameObject.SetActive(false);
+		UnityEngine.Camera.main.transform.FindChild("btn_more_games").gameObject.SetActive(false);
 	}
 	
 	public virtual void buttons_on()
 	{
-		((UnityEngine.Component) UnityEngine.Camera.main.transform.FindChild("btn_facebook")).gameObject.SetActive(true);
-		((UnityEngine.Component) UnityEngine.Camera.main.transform.FindChild("btn_leaderboard")).gameObject.SetActive(true);
-		((UnityEngine.Component) UnityEngine.Camera.main.transform.FindChild("btn_achievements")).gameObject.SetActive(true);
-		((UnityEngine.Component) UnityEngine.Camera.main.transform.FindChild("btn_shop")).gameObject.SetActive(true);
-		((UnityEngine.Component) UnityEngine.Camera.main.transform.FindChild("btn_more_games")).gameObject.SetActive(true);
+		UnityEngine.Camera.main.transform.FindChild("btn_facebook").gameObject.SetActive(true);
+		UnityEngine.Camera.main.transform.FindChild("btn_leaderboard").gameObject.SetActive(true);
+		UnityEngine.Camera.main.transform.FindChild("btn_achievements").gameObject.SetActive(true);
+		UnityEngine.Camera.main.transform.FindChild("btn_shop").gameObject.SetActive(true);
+		UnityEngine.Camera.main.transform.FindChild("btn_more_games").gameObject.SetActive(true);
 	}
 	
 	public virtual void video_availability()
@@ -1296,11 +1296,11 @@ public class game : UnityEngine.MonoBehaviour
 		this.BroadcastMessage("is_video_available");
 		if (video_mask[0] != 0 || video_mask[1] != 0 || video_mask[2] != 0)
 		{
-			((UnityEngine.Component) shop.transform.FindChild("btn_extra")).gameObject.SetActive(true);
+			shop.transform.FindChild("btn_extra").gameObject.SetActive(true);
 		}
 		else
 		{
-			((UnityEngine.Component) shop.transform.FindChild("btn_extra")).gameObject.SetActive(false);
+			shop.transform.FindChild("btn_extra").gameObject.SetActive(false);
 		}
 	}
 	
@@ -1343,7 +1343,7 @@ public class game : UnityEngine.MonoBehaviour
 					// Booking the video makes the death sequence play it after the continue
 					// instead of returning to the menu.
 					book_video = true;
-					((UnityEngine.Component) free_game).gameObject.gameObject.SetActive(true);
+					free_game.gameObject.SetActive(true);
 					continue_game();
 					log_event("continue_ad");
 					video_spent = true;
@@ -1438,7 +1438,7 @@ public class game : UnityEngine.MonoBehaviour
 			
 			case 2: 
 				UnityEngine.Debug.Log("quitting");
-				((UnityEngine.Component) UnityEngine.Camera.main.transform.FindChild("btn_pause")).gameObject.SetActive(false);
+				UnityEngine.Camera.main.transform.FindChild("btn_pause").gameObject.SetActive(false);
 				book_escape = true;
 				break;
 			}
@@ -1463,15 +1463,15 @@ public class game : UnityEngine.MonoBehaviour
 	
 	public virtual void hud_off()
 	{
-		((UnityEngine.Component) h_meters).gameObject.SetActive(false);
-		((UnityEngine.Component) tapstart).gameObject.SetActive(false);
-		((UnityEngine.Component) hiscore).gameObject.SetActive(false);
+		h_meters.gameObject.SetActive(false);
+		tapstart.gameObject.SetActive(false);
+		hiscore.gameObject.SetActive(false);
 	}
 	
 	public virtual void hud_on()
 	{
-		((UnityEngine.Component) h_meters).gameObject.SetActive(true);
-		((UnityEngine.Component) hiscore).gameObject.SetActive(true);
+		h_meters.gameObject.SetActive(true);
+		hiscore.gameObject.SetActive(true);
 	}
 	
 	public virtual void ads_quit_app()
@@ -1494,14 +1494,14 @@ public class game : UnityEngine.MonoBehaviour
 			crosspromo_active = true;
 			// Cases 0 and 1 both show the in-house cross-promo, each time with the next index.
 			cp = (UnityEngine.Transform) UnityEngine.Object.Instantiate(crosspromo_prefab, new UnityEngine.Vector3(0, 0, -95), new UnityEngine.Quaternion(0, 0, 0, 0));
-			((UnityEngine.Component) cp).gameObject.BroadcastMessage("show_up", crosspromo_index);
+			cp.gameObject.BroadcastMessage("show_up", crosspromo_index);
 			crosspromo_index++;
 			break;
 		
 		case 1: 
 			crosspromo_active = true;
 			cp = (UnityEngine.Transform) UnityEngine.Object.Instantiate(crosspromo_prefab, new UnityEngine.Vector3(0, 0, -95), new UnityEngine.Quaternion(0, 0, 0, 0));
-			((UnityEngine.Component) cp).gameObject.BroadcastMessage("show_up", crosspromo_index);
+			cp.gameObject.BroadcastMessage("show_up", crosspromo_index);
 			crosspromo_index++;
 			break;
 		
@@ -1542,7 +1542,7 @@ public class game : UnityEngine.MonoBehaviour
 		{
 			return;
 		}
-		((tap_it) ((UnityEngine.Component) oxy_stack).gameObject.GetComponent(typeof(tap_it))).tap_start();
+		((tap_it) oxy_stack.gameObject.GetComponent(typeof(tap_it))).tap_start();
 		oxy_count -= s;
 	}
 	
@@ -1679,11 +1679,11 @@ public class game : UnityEngine.MonoBehaviour
 		// as it runs out. Above 1 it stays at full volume.
 		if (!(oxygen_value > 1))
 		{
-			((UnityEngine.Component) player).audio.volume = (float) (((UnityEngine.Component) player).audio.volume = (float) oxygen_value);
+			player.audio.volume = (float) (player.audio.volume = (float) oxygen_value);
 		}
 		else
 		{
-			((UnityEngine.Component) player).audio.volume = (float) (((UnityEngine.Component) player).audio.volume = 1);
+			player.audio.volume = (float) (player.audio.volume = 1);
 		}
 		if (!(oxygen_value > 0))
 		{
@@ -1729,12 +1729,12 @@ public class game : UnityEngine.MonoBehaviour
 		int i = 0;
 		for (i = 0; i < 4; i++)
 		{
-			((UnityEngine.Component) player_flares[i]).renderer.material.mainTextureOffset = ((UnityEngine.Component) player).renderer.material.mainTextureOffset;
+			player_flares[i].renderer.material.mainTextureOffset = player.renderer.material.mainTextureOffset;
 			player_flares[i].transform.localPosition = new UnityEngine.Vector3(player_flares[i].transform.localPosition.x * 0.95f, player_flares[i].transform.localPosition.y, player_flares[i].transform.localPosition.z);
 			player_flares[i].transform.localPosition = new UnityEngine.Vector3(player_flares[i].transform.localPosition.x, player_flares[i].transform.localPosition.y * 0.95f, player_flares[i].transform.localPosition.z);
 		}
 		plr_angle += UnityEngine.Time.deltaTime / 5;
-		((UnityEngine.Component) player).transform.localRotation = UnityEngine.Quaternion.EulerAngles(0, 0, UnityEngine.Mathf.Sin(plr_angle) * UnityEngine.Mathf.Cos(plr_angle / 6.7f) * 3.18f);
+		player.transform.localRotation = UnityEngine.Quaternion.EulerAngles(0, 0, UnityEngine.Mathf.Sin(plr_angle) * UnityEngine.Mathf.Cos(plr_angle / 6.7f) * 3.18f);
 		player.transform.localScale = new UnityEngine.Vector3(3 + UnityEngine.Mathf.Sin(enter * 1.57f) * 10 + UnityEngine.Mathf.Sin(plr_angle / 5.2f) * 0.5f, player.transform.localScale.y, player.transform.localScale.z);
 		player.transform.localScale = new UnityEngine.Vector3(player.transform.localScale.x, 3 + UnityEngine.Mathf.Sin(enter * 1.57f) * 10 + UnityEngine.Mathf.Sin(plr_angle / 5.2f) * 0.5f, player.transform.localScale.z);
 		shuttle.transform.localPosition = new UnityEngine.Vector3(UnityEngine.Mathf.Cos(meters / 1000) * UnityEngine.Mathf.Abs(w_screen_size.x), shuttle.transform.localPosition.y, shuttle.transform.localPosition.z);
@@ -1769,7 +1769,7 @@ public class game : UnityEngine.MonoBehaviour
 				pressure_time += UnityEngine.Time.deltaTime;
 				if (!dragging)
 				{
-					pos_start = new UnityEngine.Vector2((float) (((UnityEngine.Component) player).transform.localPosition.x), (float) (((UnityEngine.Component) player).transform.localPosition.y));
+					pos_start = new UnityEngine.Vector2((float) (player.transform.localPosition.x), (float) (player.transform.localPosition.y));
 					// The offset between finger and player is captured on the first frame of a
 					// press. The player then keeps its distance from the finger instead of jumping
 					// under it.
@@ -1799,7 +1799,7 @@ public class game : UnityEngine.MonoBehaviour
 						UnityEngine.Vector3 pp = new UnityEngine.Vector3();
 						UnityEngine.Vector3 pp2 = new UnityEngine.Vector3();
 						pp = worldPos;
-						pp2 = ((UnityEngine.Component) player).transform.InverseTransformPoint(pp);
+						pp2 = player.transform.InverseTransformPoint(pp);
 						// Flares are placed along a line back toward where the player came from, a
 						// quarter of the jump apart per index. Flare 0 sits on the player. The
 						// loop below in later frames shrinks them by 0.95 per frame.
@@ -1995,9 +1995,9 @@ public class game : UnityEngine.MonoBehaviour
 		if (waves[wave_count].belt_delay > 0 || !(waves[wave_count].belt_speed <= 0))
 		{
 			UnityEngine.Transform b = (UnityEngine.Transform) UnityEngine.Object.Instantiate(belt_prefab, new UnityEngine.Vector3(15, 0, 0), new UnityEngine.Quaternion(0, 0, 0, 0));
-			((belt) ((UnityEngine.Component) b).gameObject.GetComponent(typeof(belt))).spd = (float) waves[wave_count].belt_speed;
-			((belt) ((UnityEngine.Component) b).gameObject.GetComponent(typeof(belt))).wait = (float) waves[wave_count].belt_delay;
-			((UnityEngine.Component) b).transform.parent = belts;
+			((belt) b.gameObject.GetComponent(typeof(belt))).spd = (float) waves[wave_count].belt_speed;
+			((belt) b.gameObject.GetComponent(typeof(belt))).wait = (float) waves[wave_count].belt_delay;
+			b.transform.parent = belts;
 		}
 		if (waves[wave_count].jump != 0)
 		{
