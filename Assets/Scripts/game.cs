@@ -255,7 +255,7 @@ public class game : UnityEngine.MonoBehaviour
 	
 	private float oxygen_value;
 	
-	private float max_oxygen = (float) 3.99;
+	private float max_oxygen = 3.99f;
 	
 	private string sku_100 = "ox100";
 	
@@ -345,19 +345,19 @@ public class game : UnityEngine.MonoBehaviour
 		purchase_wait = false;
 		if (sku == sku_100)
 		{
-			oxy_count = ((int) (oxy_count + 100));
+			oxy_count = oxy_count + 100;
 			save_game();
 			this.audio.PlayOneShot(oxy_sound);
 		}
 		else if (sku == sku_200)
 		{
-			oxy_count = ((int) (oxy_count + 200));
+			oxy_count = oxy_count + 200;
 			save_game();
 			this.audio.PlayOneShot(oxy_sound);
 		}
 		else if (sku == sku_500)
 		{
-			oxy_count = ((int) (oxy_count + 500));
+			oxy_count = oxy_count + 500;
 			save_game();
 			this.audio.PlayOneShot(oxy_sound);
 		}
@@ -565,7 +565,7 @@ public class game : UnityEngine.MonoBehaviour
 		// The player is parked far off screen until a run starts.
 		player.transform.localPosition = new UnityEngine.Vector3(player.transform.localPosition.x, 100, player.transform.localPosition.z);
 		player.transform.localPosition = new UnityEngine.Vector3(100, player.transform.localPosition.y, player.transform.localPosition.z);
-		earth_offset = (float) 0.9;
+		earth_offset = 0.9f;
 		player.renderer.material.color = new UnityEngine.Color(player.renderer.material.color.r, player.renderer.material.color.g, player.renderer.material.color.b, 0);
 		shuttle.renderer.material.color = new UnityEngine.Color(shuttle.renderer.material.color.r, shuttle.renderer.material.color.g, shuttle.renderer.material.color.b, 0);
 		tapstart.gameObject.SetActive(true);
@@ -587,7 +587,7 @@ public class game : UnityEngine.MonoBehaviour
 			}
 		}
 		player.audio.Stop();
-		hiscore.text = System.Convert.ToString(("HI SCORE: " + System.Convert.ToString(hi_score)) + "m");
+		hiscore.text = "HI SCORE: " + hi_score + "m";
 		UnityEngine.Vector3 positionOnScreen = new UnityEngine.Vector3(0, 0, 0);
 		UnityEngine.Vector3 w = new UnityEngine.Vector3();
 		w = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(positionOnScreen.x, positionOnScreen.y, 0));
@@ -659,7 +659,7 @@ public class game : UnityEngine.MonoBehaviour
 		ast.gameObject.SetActive(false);
 		{
 			int i = 0;
-			for (i = 0; i < ((int) belts.childCount); i++)
+			for (i = 0; i < belts.childCount; i++)
 			{
 				UnityEngine.Object.Destroy(belts.GetChild(i).gameObject);
 			}
@@ -699,11 +699,11 @@ public class game : UnityEngine.MonoBehaviour
 			wave_count = 0;
 			wave_counter = 0;
 			wave_assign();
-			wave_strength = (float) wave_strength_dest;
-			wave_speed = (float) wave_speed_dest;
+			wave_strength = wave_strength_dest;
+			wave_speed = wave_speed_dest;
 			{
 				int i1 = 0;
-				for (i1 = 0; i1 < ((int) belts.childCount); i1++)
+				for (i1 = 0; i1 < belts.childCount; i1++)
 				{
 					UnityEngine.Object.Destroy(belts.GetChild(i1).gameObject);
 				}
@@ -717,7 +717,7 @@ public class game : UnityEngine.MonoBehaviour
 		quitted = false;
 		close_shop();
 		buttons_off();
-		oxygen_value = (float) 3.99;
+		oxygen_value = max_oxygen;
 		if (no_ads == 0)
 		{
 			this.BroadcastMessage("load_chartboost_interstitial");
@@ -733,8 +733,8 @@ public class game : UnityEngine.MonoBehaviour
 			status = 2;
 		}
 		// Records the tilt at run start as the neutral reference.
-		center_acceleration.x = (float) (UnityEngine.iPhoneInput.acceleration.x);
-		center_acceleration.y = (float) (UnityEngine.iPhoneInput.acceleration.y);
+		center_acceleration.x = UnityEngine.iPhoneInput.acceleration.x;
+		center_acceleration.y = UnityEngine.iPhoneInput.acceleration.y;
 		player.transform.localPosition = new UnityEngine.Vector3(player.transform.localPosition.x, 0, player.transform.localPosition.z);
 		player.transform.localPosition = new UnityEngine.Vector3(0, player.transform.localPosition.y, player.transform.localPosition.z);
 		{
@@ -768,7 +768,7 @@ public class game : UnityEngine.MonoBehaviour
 		h_meters.color = new UnityEngine.Color(1, 1, 1, 1);
 		if (!cnt)
 		{
-			earth_offset = (float) 0.9;
+			earth_offset = 0.9f;
 		}
 		pressed = false;
 		dragging = false;
@@ -806,13 +806,13 @@ public class game : UnityEngine.MonoBehaviour
 		if (!(meters <= hi_score))
 		{
 			hi_score = ((int) meters);
-			hiscore.text = System.Convert.ToString(("HI SCORE: " + System.Convert.ToString(hi_score)) + "m");
+			hiscore.text = "HI SCORE: " + hi_score + "m";
 			save_game();
 			hiscoretable.gameObject.BroadcastMessage("set_player_score", hi_score);
 			this.BroadcastMessage("submit_score", hi_score);
 		}
-		ad_time = (float) 0.25;
-		ad_load_time = (float) 0.5;
+		ad_time = 0.25f;
+		ad_load_time = 0.5f;
 	}
 	
 	public virtual void LateUpdate()
@@ -827,7 +827,7 @@ public class game : UnityEngine.MonoBehaviour
 	public virtual void crosspromo_off()
 	{
 		crosspromo_active = false;
-		lock_time = (float) 0.5;
+		lock_time = 0.5f;
 		pressed = true;
 	}
 	
@@ -839,8 +839,8 @@ public class game : UnityEngine.MonoBehaviour
 		if (!(loading_time <= 0))
 		{
 			loading_time -= UnityEngine.Time.deltaTime;
-			this.transform.FindChild("loading").gameObject.renderer.material.color = new UnityEngine.Color(1, 1, 1, (float) (loading_time / 6));
-			logo.gameObject.renderer.material.color = new UnityEngine.Color(1, 1, 1, (float) (1 - loading_time / 6));
+			this.transform.FindChild("loading").gameObject.renderer.material.color = new UnityEngine.Color(1, 1, 1, loading_time / 6);
+			logo.gameObject.renderer.material.color = new UnityEngine.Color(1, 1, 1, 1 - loading_time / 6);
 			if (!(loading_time > 0))
 			{
 				buttons_on();
@@ -853,8 +853,8 @@ public class game : UnityEngine.MonoBehaviour
 			}
 			return;
 		}
-		free_game.gameObject.renderer.material.color = new UnityEngine.Color(1, 1, 1, 0.5f + UnityEngine.Mathf.Sin(((float) UnityEngine.Time.realtimeSinceStartup) * 4) * 0.5f);
-		free_game.GetChild(0).renderer.material.color = new UnityEngine.Color(1, 1, 1, 0.5f + UnityEngine.Mathf.Sin(((float) UnityEngine.Time.realtimeSinceStartup) * 4) * 0.5f);
+		free_game.gameObject.renderer.material.color = new UnityEngine.Color(1, 1, 1, 0.5f + UnityEngine.Mathf.Sin(UnityEngine.Time.realtimeSinceStartup * 4) * 0.5f);
+		free_game.GetChild(0).renderer.material.color = new UnityEngine.Color(1, 1, 1, 0.5f + UnityEngine.Mathf.Sin(UnityEngine.Time.realtimeSinceStartup * 4) * 0.5f);
 		if (!(lock_time <= 0))
 		{
 			lock_time -= UnityEngine.Time.deltaTime;
@@ -880,9 +880,9 @@ public class game : UnityEngine.MonoBehaviour
 			UnityEngine.Vector2 pp = new UnityEngine.Vector2();
 			// ax is a fast shake scaled by near_time, which fades in one second after
 			// set_near_time. The whole camera sway scales with pathos.
-			float ax = UnityEngine.Mathf.Sin(((float) UnityEngine.Time.realtimeSinceStartup) * 55) * near_time;
-			pp.x = (float) (UnityEngine.Mathf.Cos(((float) UnityEngine.Time.realtimeSinceStartup) * 2) * UnityEngine.Mathf.Sin(((float) UnityEngine.Time.realtimeSinceStartup) * 1.77f) * 0.5 + ax * 0.075);
-			pp.y = (float) (UnityEngine.Mathf.Cos(((float) UnityEngine.Time.realtimeSinceStartup) * 3) * UnityEngine.Mathf.Sin(((float) UnityEngine.Time.realtimeSinceStartup) / 4.3f) * 0.5 + ax * 0.075);
+			float ax = UnityEngine.Mathf.Sin(UnityEngine.Time.realtimeSinceStartup * 55) * near_time;
+			pp.x = (float) (UnityEngine.Mathf.Cos(UnityEngine.Time.realtimeSinceStartup * 2) * UnityEngine.Mathf.Sin(UnityEngine.Time.realtimeSinceStartup * 1.77f) * 0.5 + ax * 0.075);
+			pp.y = (float) (UnityEngine.Mathf.Cos(UnityEngine.Time.realtimeSinceStartup * 3) * UnityEngine.Mathf.Sin(UnityEngine.Time.realtimeSinceStartup / 4.3f) * 0.5 + ax * 0.075);
 			pp.x *= pathos;
 			pp.y *= pathos;
 			if (!(near_time <= 0))
@@ -894,7 +894,7 @@ public class game : UnityEngine.MonoBehaviour
 			float s = UnityEngine.Mathf.Sin(matrix_time * 3.14f) * 1;
 			float bs = matrix_time;
 			sboom.transform.localScale = new UnityEngine.Vector3(s * 80, s * 80, 1);
-			float aw = (float) (bs / 2);
+			float aw = bs / 2;
 			sboom.renderer.material.color = new UnityEngine.Color(sboom.renderer.material.color.r, sboom.renderer.material.color.g, sboom.renderer.material.color.b, aw);
 			if (!(bs / 2f > 0))
 			{
@@ -908,7 +908,7 @@ public class game : UnityEngine.MonoBehaviour
 			UnityEngine.Camera.main.transform.localPosition = new UnityEngine.Vector3(UnityEngine.Camera.main.transform.localPosition.x, pp.y, UnityEngine.Camera.main.transform.localPosition.z);
 			ast.transform.localRotation = UnityEngine.Quaternion.Euler(0, 0, wave_angle);
 			((floating_button) cont.transform.FindChild("btn_contfree_video").gameObject.GetComponent(typeof(floating_button))).locked = false;
-			h_count.text = System.Convert.ToString(oxy_count);
+			h_count.text = oxy_count.ToString();
 			if (status == 0)
 			{
 				if (!(hiscore_fade <= 0))
@@ -983,7 +983,7 @@ public class game : UnityEngine.MonoBehaviour
 				{
 					pathos -= UnityEngine.Time.deltaTime;
 				}
-				alpha = UnityEngine.Mathf.Sin(((float) UnityEngine.Time.realtimeSinceStartup) * 5) * 0.2f + 0.8f;
+				alpha = UnityEngine.Mathf.Sin(UnityEngine.Time.realtimeSinceStartup * 5) * 0.2f + 0.8f;
 				logo.renderer.material.color = new UnityEngine.Color(logo.renderer.material.color.r, logo.renderer.material.color.g, logo.renderer.material.color.b, alpha);
 				tapstart.color = new UnityEngine.Color(tapstart.color.r, tapstart.color.g, tapstart.color.b, alpha * hiscore_fade);
 				// Counts down only on the menu. kill sets the 0.25 s delay, so the ad appears
@@ -1190,7 +1190,7 @@ public class game : UnityEngine.MonoBehaviour
 		// After an interstitial, the next fullscreen_ad starts at case 2 (nothing shown) or case
 		// 3, alternating each time because alternate_pause flips between odd and even. Example:
 		// alternate_pause=1 gives 3, then 2 gives 2, then 3 gives 3.
-		interstial_alternate = (int) (2 + (alternate_pause & 1));
+		interstial_alternate = 2 + (alternate_pause & 1);
 		alternate_pause++;
 		// When the ad closes mid-game or after death, the menu is restored. On the menu itself
 		// nothing is reset.
@@ -1443,7 +1443,7 @@ public class game : UnityEngine.MonoBehaviour
 				break;
 			}
 			// Same guard after closing a panel: the closing tap must not fall through to the menu.
-			lock_time = (float) 0.25;
+			lock_time = 0.25f;
 			pressed = true;
 			break;
 		
@@ -1584,7 +1584,7 @@ public class game : UnityEngine.MonoBehaviour
 		wave_strength_dest = UnityEngine.Mathf.Clamp(wave_strength_dest, 0.1f, 1f);
 		wave_speed = UnityEngine.Mathf.SmoothDamp(wave_speed, wave_speed_dest, ref wave_speed_acc, 0.5f, 500);
 		wave_strength = UnityEngine.Mathf.SmoothDamp(wave_strength, wave_strength_dest, ref wave_strength_acc, 0.5f, 500);
-		wave_angle_vel = UnityEngine.Mathf.Cos(((float) UnityEngine.Time.realtimeSinceStartup) / 20) * UnityEngine.Mathf.Sin(((float) UnityEngine.Time.realtimeSinceStartup) / 5) * 15;
+		wave_angle_vel = UnityEngine.Mathf.Cos(UnityEngine.Time.realtimeSinceStartup / 20) * UnityEngine.Mathf.Sin(UnityEngine.Time.realtimeSinceStartup / 5) * 15;
 		if (status == 2)
 		{
 			// The asteroid field rotates only during play, scaled by the slow-motion factor.
@@ -1638,7 +1638,7 @@ public class game : UnityEngine.MonoBehaviour
 			h_meters.color = new UnityEngine.Color(1, 1, 0, 1);
 		}
 		int meter = UnityEngine.Mathf.FloorToInt(meters);
-		h_meters.text = System.Convert.ToString(meter) + ".0m";
+		h_meters.text = meter + ".0m";
 		// Gives the wave banner alpha a fast sine, about 2.5 pulses per second. As wave_new_time
 		// counts down from 1.5 this makes the banner flash.
 		float fade = UnityEngine.Mathf.Sin(wave_new_time * 3.14f * 5);
@@ -1679,11 +1679,11 @@ public class game : UnityEngine.MonoBehaviour
 		// as it runs out. Above 1 it stays at full volume.
 		if (!(oxygen_value > 1))
 		{
-			player.audio.volume = (float) (player.audio.volume = (float) oxygen_value);
+			player.audio.volume = oxygen_value;
 		}
 		else
 		{
-			player.audio.volume = (float) (player.audio.volume = 1);
+			player.audio.volume = 1;
 		}
 		if (!(oxygen_value > 0))
 		{
@@ -1701,7 +1701,7 @@ public class game : UnityEngine.MonoBehaviour
 			}
 		}
 		earth_offset -= speed * UnityEngine.Time.deltaTime;
-		earth_offset = (float) (UnityEngine.Mathf.Clamp(earth_offset, -1, 1));
+		earth_offset = UnityEngine.Mathf.Clamp(earth_offset, -1, 1);
 		shuttle.renderer.material.color = new UnityEngine.Color(shuttle.renderer.material.color.r, shuttle.renderer.material.color.g, shuttle.renderer.material.color.b, time);
 		h_meters.color = new UnityEngine.Color(h_meters.color.r, h_meters.color.g, h_meters.color.b, time);
 		player.renderer.material.color = new UnityEngine.Color(player.renderer.material.color.r, player.renderer.material.color.g, player.renderer.material.color.b, time);
@@ -1741,11 +1741,11 @@ public class game : UnityEngine.MonoBehaviour
 		shuttle.transform.localPosition = new UnityEngine.Vector3(shuttle.transform.localPosition.x, UnityEngine.Mathf.Sin(meters / 1000) * UnityEngine.Mathf.Abs(w_screen_size.y), shuttle.transform.localPosition.z);
 		float lx = 0;
 		float ly = 0;
-		lx = (float) (UnityEngine.iPhoneInput.acceleration.x);
-		ly = (float) (UnityEngine.iPhoneInput.acceleration.y);
+		lx = UnityEngine.iPhoneInput.acceleration.x;
+		ly = UnityEngine.iPhoneInput.acceleration.y;
 		// The camera offset follows device tilt scaled by 10 and damped over 0.5 s.
-		cam_offset.x = (float) UnityEngine.Mathf.SmoothDamp(cam_offset.x, lx * 10, ref cam_speed.x, 0.5f, 500);
-		cam_offset.y = (float) UnityEngine.Mathf.SmoothDamp(cam_offset.y, ly * 10, ref cam_speed.y, 0.5f, 500);
+		cam_offset.x = UnityEngine.Mathf.SmoothDamp(cam_offset.x, lx * 10, ref cam_speed.x, 0.5f, 500);
+		cam_offset.y = UnityEngine.Mathf.SmoothDamp(cam_offset.y, ly * 10, ref cam_speed.y, 0.5f, 500);
 		UnityEngine.Vector2 positionOnScreen = input.get_click_pos();
 		UnityEngine.Vector3 pos = new UnityEngine.Vector3();
 		UnityEngine.Vector3 worldPos = new UnityEngine.Vector3();
@@ -1769,17 +1769,17 @@ public class game : UnityEngine.MonoBehaviour
 				pressure_time += UnityEngine.Time.deltaTime;
 				if (!dragging)
 				{
-					pos_start = new UnityEngine.Vector2((float) (player.transform.localPosition.x), (float) (player.transform.localPosition.y));
+					pos_start = new UnityEngine.Vector2(player.transform.localPosition.x, player.transform.localPosition.y);
 					// The offset between finger and player is captured on the first frame of a
 					// press. The player then keeps its distance from the finger instead of jumping
 					// under it.
-					drag_offset = new UnityEngine.Vector2((float) (pos.x - pos_start.x), (float) (pos.y - pos_start.y));
+					drag_offset = new UnityEngine.Vector2(pos.x - pos_start.x, pos.y - pos_start.y);
 					dragging = true;
 				}
 				else
 				{
-					dest_pos.x = (float) (pos.x - drag_offset.x);
-					dest_pos.y = (float) (pos.y - drag_offset.y);
+					dest_pos.x = pos.x - drag_offset.x;
+					dest_pos.y = pos.y - drag_offset.y;
 				}
 			}
 			else
@@ -1812,11 +1812,11 @@ public class game : UnityEngine.MonoBehaviour
 								player_flares[flare].transform.localPosition = new UnityEngine.Vector3(player_flares[flare].transform.localPosition.x, pp2.y * flare, player_flares[flare].transform.localPosition.z);
 							}
 						}
-						dest_pos.x = (float) (pp.x);
+						dest_pos.x = pp.x;
 						// The blink teleports the player at once. Setting dest_pos too keeps the
 						// SmoothDamp below from pulling it back.
 						player.transform.localPosition = new UnityEngine.Vector3(dest_pos.x, player.transform.localPosition.y, player.transform.localPosition.z);
-						dest_pos.y = (float) (pp.y);
+						dest_pos.y = pp.y;
 						player.transform.localPosition = new UnityEngine.Vector3(player.transform.localPosition.x, dest_pos.y, player.transform.localPosition.z);
 					}
 				}
@@ -1842,7 +1842,7 @@ public class game : UnityEngine.MonoBehaviour
 		UnityScript.Lang.Array wv = new UnityScript.Lang.Array();
 		string txt = string.Empty;
 		UnityEngine.TextAsset ta = (UnityEngine.TextAsset) UnityEngine.Resources.Load("waves");
-		if (((bool) ta))
+		if (ta)
 		{
 			txt = ta.ToString();
 			if (!(txt.Length > 0))
@@ -1907,21 +1907,21 @@ public class game : UnityEngine.MonoBehaviour
 								// accepts 0.
 								if (sn != 0)
 								{
-									w.speed = (float) sn;
+									w.speed = sn;
 								}
 								break;
 							
 							case "strength": 
 								if (sn != 0)
 								{
-									w.strength = (float) sn;
+									w.strength = sn;
 								}
 								break;
 							
 							case "time": 
 								if (sn != 0)
 								{
-									w.time = (float) sn;
+									w.time = sn;
 								}
 								break;
 							
@@ -1932,14 +1932,14 @@ public class game : UnityEngine.MonoBehaviour
 							case "belt_delay": 
 								if (sn != 0)
 								{
-									w.belt_delay = (float) sn;
+									w.belt_delay = sn;
 								}
 								break;
 							
 							case "belt_speed": 
 								if (sn != 0)
 								{
-									w.belt_speed = (float) sn;
+									w.belt_speed = sn;
 								}
 								break;
 							
@@ -1970,13 +1970,13 @@ public class game : UnityEngine.MonoBehaviour
 	
 	public virtual void wave_set()
 	{
-		wave_speed_dest = (float) waves[wave_count].speed;
-		wave_strength_dest = (float) waves[wave_count].strength;
+		wave_speed_dest = waves[wave_count].speed;
+		wave_strength_dest = waves[wave_count].strength;
 	}
 	
 	public virtual void wave_assign()
 	{
-		wave_duration = (float) waves[wave_count].time;
+		wave_duration = waves[wave_count].time;
 		// Types in the file are 1-based. 0 or a missing type both become type 0.
 		wave_type = waves[wave_count].type - 1;
 		if (wave_type < 0)
@@ -1988,15 +1988,15 @@ public class game : UnityEngine.MonoBehaviour
 		if (waves[wave_count].alert != 0)
 		{
 			this.wave.text = "INCOMING WAVE";
-			wave_new_time = (float) 1.5;
+			wave_new_time = 1.5f;
 			this.audio.PlayOneShot(incoming_sound);
 		}
 		// A belt is spawned only when the wave sets a positive belt delay or belt speed.
 		if (waves[wave_count].belt_delay > 0 || !(waves[wave_count].belt_speed <= 0))
 		{
 			UnityEngine.Transform b = (UnityEngine.Transform) UnityEngine.Object.Instantiate(belt_prefab, new UnityEngine.Vector3(15, 0, 0), new UnityEngine.Quaternion(0, 0, 0, 0));
-			((belt) b.gameObject.GetComponent(typeof(belt))).spd = (float) waves[wave_count].belt_speed;
-			((belt) b.gameObject.GetComponent(typeof(belt))).wait = (float) waves[wave_count].belt_delay;
+			((belt) b.gameObject.GetComponent(typeof(belt))).spd = waves[wave_count].belt_speed;
+			((belt) b.gameObject.GetComponent(typeof(belt))).wait = waves[wave_count].belt_delay;
 			b.transform.parent = belts;
 		}
 		if (waves[wave_count].jump != 0)
