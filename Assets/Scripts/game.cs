@@ -577,20 +577,18 @@ public class game : UnityEngine.MonoBehaviour
 		num_asteroids = 480;
 		asteroids = new UnityEngine.Transform[((int) num_asteroids)];
 		{
-			float i9 = 0;
-			for (i9 = 0; i9 < num_asteroids; i9++)
+			float i = 0;
+			for (i = 0; i < num_asteroids; i++)
 			{
-				asteroids[((int) i9)] = (UnityEngine.Transform) UnityEngine.Object.Instantiate(asteroid_prefab, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.EulerAngles(0, 0, 0));
-				asteroids[((int) i9)].parent = ast;
-				((asteroid) asteroids[((int) i9)].GetComponent(typeof(asteroid))).pos.z = ((asteroid) asteroids[((int) i9)].GetComponent(typeof(asteroid))).save_zworld = 1 + i9 * (10 / num_asteroids) + 0.05f;
-				((asteroid) asteroids[((int) i9)].GetComponent(typeof(asteroid))).id = ((int) i9);
+				asteroids[(int) i] = (UnityEngine.Transform) UnityEngine.Object.Instantiate(asteroid_prefab, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.EulerAngles(0, 0, 0));
+				asteroids[(int) i].parent = ast;
+				((asteroid) asteroids[(int) i].GetComponent(typeof(asteroid))).pos.z = ((asteroid) asteroids[(int) i].GetComponent(typeof(asteroid))).save_zworld = 1 + i * (10 / num_asteroids) + 0.05f;
+				((asteroid) asteroids[(int) i].GetComponent(typeof(asteroid))).id = (int) i;
 			}
 		}
 		player.audio.Stop();
 		hiscore.text = "HI SCORE: " + hi_score + "m";
-		UnityEngine.Vector3 positionOnScreen = new UnityEngine.Vector3(0, 0, 0);
-		UnityEngine.Vector3 w = new UnityEngine.Vector3();
-		w = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(positionOnScreen.x, positionOnScreen.y, 0));
+		UnityEngine.Vector3 w = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(0, 0, 0));
 		h_count.transform.localPosition = new UnityEngine.Vector3(-w.x - 1, h_count.transform.localPosition.y, h_count.transform.localPosition.z);
 		this.BroadcastMessage("addProduct", sku_noads);
 		this.BroadcastMessage("addProduct", sku_100);
@@ -702,10 +700,10 @@ public class game : UnityEngine.MonoBehaviour
 			wave_strength = wave_strength_dest;
 			wave_speed = wave_speed_dest;
 			{
-				int i1 = 0;
-				for (i1 = 0; i1 < belts.childCount; i1++)
+				int i = 0;
+				for (i = 0; i < belts.childCount; i++)
 				{
-					UnityEngine.Object.Destroy(belts.GetChild(i1).gameObject);
+					UnityEngine.Object.Destroy(belts.GetChild(i).gameObject);
 				}
 			}
 		}
@@ -755,11 +753,11 @@ public class game : UnityEngine.MonoBehaviour
 		if (!cnt)
 		{
 			{
-				float i10 = 0;
-				for (i10 = 0; i10 < num_asteroids; i10++)
+				float i = 0;
+				for (i = 0; i < num_asteroids; i++)
 				{
-					((asteroid) asteroids[((int) i10)].GetComponent(typeof(asteroid))).pos.z = ((asteroid) asteroids[((int) i10)].GetComponent(typeof(asteroid))).save_zworld = 1 + i10 * (10 / num_asteroids) + 0.05f;
-					((asteroid) asteroids[((int) i10)].GetComponent(typeof(asteroid))).respawn();
+					((asteroid) asteroids[(int) i].GetComponent(typeof(asteroid))).pos.z = ((asteroid) asteroids[(int) i].GetComponent(typeof(asteroid))).save_zworld = 1 + i * (10 / num_asteroids) + 0.05f;
+					((asteroid) asteroids[(int) i].GetComponent(typeof(asteroid))).respawn();
 				}
 			}
 		}
@@ -996,9 +994,8 @@ public class game : UnityEngine.MonoBehaviour
 						fullscreen_ad(false);
 					}
 				}
-				UnityEngine.Vector3 positionOnScreen = (UnityEngine.Vector3) input.get_click_pos();
-				UnityEngine.Vector3 worldPos = new UnityEngine.Vector3();
-				worldPos = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(positionOnScreen.x, positionOnScreen.y, 0));
+				UnityEngine.Vector3 positionOnScreen = input.get_click_pos();
+				UnityEngine.Vector3 worldPos = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(positionOnScreen.x, positionOnScreen.y, 0));
 				// Ignores taps near the side buttons (|x| ≥ 5), taps while any overlay or purchase
 				// is open, and taps within lock_time of a dismissal.
 				if (!crosspromo_active && !purchase_wait && !shop_open && !continue_open && !(UnityEngine.Mathf.Abs(worldPos.x) >= 5f) && !(lock_time > 0))
@@ -1739,20 +1736,16 @@ public class game : UnityEngine.MonoBehaviour
 		player.transform.localScale = new UnityEngine.Vector3(player.transform.localScale.x, 3 + UnityEngine.Mathf.Sin(enter * 1.57f) * 10 + UnityEngine.Mathf.Sin(plr_angle / 5.2f) * 0.5f, player.transform.localScale.z);
 		shuttle.transform.localPosition = new UnityEngine.Vector3(UnityEngine.Mathf.Cos(meters / 1000) * UnityEngine.Mathf.Abs(w_screen_size.x), shuttle.transform.localPosition.y, shuttle.transform.localPosition.z);
 		shuttle.transform.localPosition = new UnityEngine.Vector3(shuttle.transform.localPosition.x, UnityEngine.Mathf.Sin(meters / 1000) * UnityEngine.Mathf.Abs(w_screen_size.y), shuttle.transform.localPosition.z);
-		float lx = 0;
-		float ly = 0;
-		lx = UnityEngine.iPhoneInput.acceleration.x;
-		ly = UnityEngine.iPhoneInput.acceleration.y;
+		float lx = UnityEngine.iPhoneInput.acceleration.x;
+		float ly = UnityEngine.iPhoneInput.acceleration.y;
 		// The camera offset follows device tilt scaled by 10 and damped over 0.5 s.
 		cam_offset.x = UnityEngine.Mathf.SmoothDamp(cam_offset.x, lx * 10, ref cam_speed.x, 0.5f, 500);
 		cam_offset.y = UnityEngine.Mathf.SmoothDamp(cam_offset.y, ly * 10, ref cam_speed.y, 0.5f, 500);
 		UnityEngine.Vector2 positionOnScreen = input.get_click_pos();
-		UnityEngine.Vector3 pos = new UnityEngine.Vector3();
-		UnityEngine.Vector3 worldPos = new UnityEngine.Vector3();
 		// Maps screen pixels to an 18 by 10 unit area for dragging. This scale is independent of
 		// the camera. The blink target uses the camera's world point instead.
-		pos = new UnityEngine.Vector3(positionOnScreen.x / UnityEngine.Screen.width * 18, positionOnScreen.y / UnityEngine.Screen.height * 10, 0);
-		worldPos = UnityEngine.Camera.main.ScreenToWorldPoint(positionOnScreen);
+		UnityEngine.Vector3 pos = new UnityEngine.Vector3(positionOnScreen.x / UnityEngine.Screen.width * 18, positionOnScreen.y / UnityEngine.Screen.height * 10, 0);
+		UnityEngine.Vector3 worldPos = UnityEngine.Camera.main.ScreenToWorldPoint(positionOnScreen);
 		if (!(wait_tap_time <= 0))
 		{
 			wait_tap_time -= UnityEngine.Time.deltaTime;
@@ -1796,10 +1789,8 @@ public class game : UnityEngine.MonoBehaviour
 						spend_oxy_stack(1);
 						this.audio.PlayOneShot(sboom_sound);
 						matrix_time = 1;
-						UnityEngine.Vector3 pp = new UnityEngine.Vector3();
-						UnityEngine.Vector3 pp2 = new UnityEngine.Vector3();
-						pp = worldPos;
-						pp2 = player.transform.InverseTransformPoint(pp);
+						UnityEngine.Vector3 pp = worldPos;
+						UnityEngine.Vector3 pp2 = player.transform.InverseTransformPoint(pp);
 						// Flares are placed along a line back toward where the player came from, a
 						// quarter of the jump apart per index. Flare 0 sits on the player. The
 						// loop below in later frames shrinks them by 0.95 per frame.
@@ -1828,9 +1819,7 @@ public class game : UnityEngine.MonoBehaviour
 		// axis.
 		player.transform.localPosition = new UnityEngine.Vector3(UnityEngine.Mathf.SmoothDamp(player.transform.localPosition.x, dest_pos.x, ref dest_vel.x, 0.25f, 10), player.transform.localPosition.y, player.transform.localPosition.z);
 		player.transform.localPosition = new UnityEngine.Vector3(player.transform.localPosition.x, UnityEngine.Mathf.SmoothDamp(player.transform.localPosition.y, dest_pos.y, ref dest_vel.y, 0.25f, 10), player.transform.localPosition.z);
-		UnityEngine.Vector3 positionOnScreen2 = new UnityEngine.Vector3(0, 0, 0);
-		UnityEngine.Vector3 w = new UnityEngine.Vector3();
-		w = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(positionOnScreen2.x, positionOnScreen2.y, 0));
+		UnityEngine.Vector3 w = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(0, 0, 0));
 		// Keeps the player on screen. The screen's left world edge gives the horizontal bound,
 		// with 1 unit taken off on the right. The vertical bound is a fixed ±4.5.
 		player.transform.localPosition = new UnityEngine.Vector3(UnityEngine.Mathf.Clamp(player.transform.localPosition.x, -UnityEngine.Mathf.Abs(w.x), UnityEngine.Mathf.Abs(w.x) - 1), player.transform.localPosition.y, player.transform.localPosition.z);
@@ -1856,21 +1845,21 @@ public class game : UnityEngine.MonoBehaviour
 		}
 		if (txt.Length > 0)
 		{
-			string[] s = txt.Split(new string[] {"\n"}, System.StringSplitOptions.None);
+			string[] lines = txt.Split(new string[] {"\n"}, System.StringSplitOptions.None);
 			bool inwave = false;
 			wave w = default(wave);
 			w.reset();
-			for (int idx = 0; idx < s.Length; idx++)
+			for (int idx = 0; idx < lines.Length; idx++)
 			{
-				string i = s[idx];
-				i = i.Replace("\n", string.Empty);
-				i = i.Replace("\r", string.Empty);
-				if (i.Contains("<") && i.Contains(">"))
+				string line = lines[idx];
+				line = line.Replace("\n", string.Empty);
+				line = line.Replace("\r", string.Empty);
+				if (line.Contains("<") && line.Contains(">"))
 				{
 					// Any line with both "<" and ">" is treated as a tag, with its first and last
 					// characters stripped. "<wave>" opens a wave. Any other tag closes the open
 					// one and adds it. A wave never closed by a tag is dropped.
-					string n = i.Substring(1, (i.Length - 1) - 1);
+					string n = line.Substring(1, (line.Length - 1) - 1);
 					if (n == "wave")
 					{
 						inwave = true;
@@ -1891,7 +1880,7 @@ public class game : UnityEngine.MonoBehaviour
 					{
 						// Body lines are key=value pairs. Only the text after the first "=" is
 						// parsed. Unknown keys are ignored.
-						string[] ss = i.Split(new string[] {"="}, System.StringSplitOptions.None);
+						string[] ss = line.Split(new string[] {"="}, System.StringSplitOptions.None);
 						float sn = 0;
 						if (!string.IsNullOrEmpty(ss[0]))
 						{
