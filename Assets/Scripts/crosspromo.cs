@@ -16,8 +16,7 @@ public class crosspromo : MonoBehaviour {
 	GameObject _game;
 	
 	void Start() { 
-		string GameObjectName="game";
-		_game=GameObject.Find(GameObjectName);
+		_game=GameObject.Find("game");
 		input_class=GetComponent<my_input>();
 	}
 
@@ -32,8 +31,7 @@ public class crosspromo : MonoBehaviour {
 		url=android_urls[v];
 		renderer.enabled=true;
 		prepare_frame();
-		string GameObjectName="game";
-		_game=GameObject.Find(GameObjectName);
+		_game=GameObject.Find("game");
 		_game.BroadcastMessage("log_event","show promo "+(index+1));
 		
 	}

@@ -35,8 +35,7 @@ public class hiscoretable : MonoBehaviour {
 		
 		for(int i = 0; i < 30; i++){				
 				Transform newText = Instantiate(score_prefab, new Vector3(0, currpos, 0), new Quaternion (0f,0f,0f,0f)) as Transform;
-				scoreitem k = newText.gameObject.GetComponent<scoreitem>();
-				items[i] = k;
+				items[i] = newText.gameObject.GetComponent<scoreitem>();
 				newText.parent = this.transform;
 				newText.transform.position = new Vector3(0, currpos, 0);	
 				newText.transform.localPosition = new Vector3(0, currpos, 0);		

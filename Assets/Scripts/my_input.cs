@@ -34,7 +34,7 @@ public class my_input : MonoBehaviour
 				} else {
 						// Exactly one touch counts as a click, so a two-finger touch reads as no
 						// click and btn is ignored.
-						return Input.touchCount == 1 && true; 
+						return Input.touchCount == 1; 
 					
 				}
 				
@@ -66,7 +66,7 @@ public class my_input : MonoBehaviour
 		{
 				// Acceleration above about 1.07 g counts as shaking; at rest gravity alone is
 				// about 1 g.
-				if (Input.acceleration.sqrMagnitude > 1.15f * 1.0f) {
+				if (Input.acceleration.sqrMagnitude > 1.15f) {
 						shaking_time += Time.deltaTime;
 						// A shake must last over 0.125 s, and the timer resets on success so one
 						// long shake fires roughly every 0.125 s.

@@ -37,14 +37,12 @@ public class oxygen : MonoBehaviour
 						tap [i] =  ox[i].transform.FindChild ("tap");
 						
 						
-						int val = 0;
 						Vector3 sc = tap [i].transform.localScale;
-						sc.y = val;
+						sc.y = 0;
 						tap [i].transform.localScale = sc;
 						
-						val = 0;
 						sc = tap [i].transform.localScale;
-						sc.x = val;
+						sc.x = 0;
 						tap [i].transform.localScale = sc;
 						
 				}
@@ -97,14 +95,13 @@ public class oxygen : MonoBehaviour
 								float v = 7 * (tap_time [i]);
 								
 								Vector3 sc = tap [i].transform.localScale;
-								float vx = v;
 															
 
 								sc.y = v;
 								tap [i].transform.localScale = sc;
 								
 								sc = tap [i].transform.localScale;
-								sc.x = vx;
+								sc.x = v;
 								tap [i].transform.localScale = sc;
 				
 						}

@@ -28,7 +28,7 @@ public class scoreitem : MonoBehaviour {
 		name = transform.FindChild("name").GetComponent<TextMesh>();
 		score = transform.FindChild("score").GetComponent<TextMesh>();
 		// The icon's starting texture is kept as the fallback picture.
-		_nullicon = icon.renderer.material.mainTexture;;
+		_nullicon = icon.renderer.material.mainTexture;
 	}
 	
 	// Update is called once per frame

@@ -26,14 +26,12 @@ public class tap_button : MonoBehaviour
 		{
 				tap = transform.FindChild ("tap");
 			
-				int val = 0;
 				Vector3 sc = tap.transform.localScale;
-				sc.y = val;
+				sc.y = 0;
 				tap.transform.localScale = sc;						
 				
-				val = 0;
 				sc = tap.transform.localScale;
-				sc.x = val;
+				sc.x = 0;
 				tap.transform.localScale = sc;
 				
 		
@@ -63,13 +61,12 @@ public class tap_button : MonoBehaviour
 						float v1 = 7 * (tap_time);
 						
 						Vector3 sc = tap.transform.localScale;
-						float vx = v1;
 					
 						sc.y = v1;
 						tap.transform.localScale = sc;
 								
 						sc = tap.transform.localScale;
-						sc.x = vx;
+						sc.x = v1;
 						tap.transform.localScale = sc;
 				}
 		

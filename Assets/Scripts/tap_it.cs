@@ -21,14 +21,12 @@ public class tap_it : MonoBehaviour
 		{
 				// Requires a child named "tap"; its scale starts at zero so the ripple is hidden.
 				tap = transform.FindChild ("tap");
-				int val = 0;
 				Vector3 sc = tap.transform.localScale;
-				sc.y = val;
+				sc.y = 0;
 				tap.transform.localScale = sc;
 				
-				val = 0;
 				sc = tap.transform.localScale;
-				sc.x = val;
+				sc.x = 0;
 				tap.transform.localScale = sc;
 	}
 
@@ -39,7 +37,6 @@ public class tap_it : MonoBehaviour
 						return;
 		
 		
-				Vector3 wp = new Vector3 ();
 		
 				if (tap_time > 0) {
 						tap_time -= Time.deltaTime * 2;
@@ -49,13 +46,12 @@ public class tap_it : MonoBehaviour
 						float v = 7 * (tap_time);
 						
 						Vector3 sc = tap.transform.localScale;
-						float vx = v;
 					
 						sc.y = v;
 						tap.transform.localScale = sc;
 								
 						sc = tap.transform.localScale;
-						sc.x = vx;
+						sc.x = v;
 						tap.transform.localScale = sc;
 				}
 		}
