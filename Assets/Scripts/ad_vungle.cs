@@ -16,10 +16,8 @@ public class ad_vungle : MonoBehaviour {
 
 	public bool is_video_available()
 	{
-		bool res = false;
-
 		Debug.Log("vungle video available ?");
-		res = VungleAndroid.isVideoAvailable();
+		bool res = VungleAndroid.isVideoAvailable();
 
 		BroadcastMessage ("vungle_video_available", res);
 

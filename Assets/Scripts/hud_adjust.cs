@@ -10,13 +10,10 @@ public class hud_adjust : MonoBehaviour
 	// Use this for initialization
 	public virtual void Start ()
 	{
-		Vector3 v = new Vector3(0, 0, 0);
-
 		// Screen pixel (0,0) mapped to world space gives the left edge; the right edge is taken as
 		// its mirror, -a.x, which assumes the camera is centred on x = 0.
-		Vector3 a = Camera.main.ScreenToWorldPoint(new Vector3(v.x, v.y));
-		float x;
-		x = a.x + 1;
+		Vector3 a = Camera.main.ScreenToWorldPoint(new Vector3(0, 0));
+		float x = a.x + 1;
 		Vector3 pos;
 		
 		pos = transform.FindChild("btn_achievements").localPosition;
